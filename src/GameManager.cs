@@ -944,9 +944,9 @@ public class GameManager : MonoBehaviour
 				}
 
 				// スコアを更新したらセーブ
-				SaveDataManager.SAVE_KEY scoreKey = Save.getKeyBestScoreStage (2, SceneMgr.getStageId (), SceneMgr.getSubStageId ());
-				if(score > Save.getDataAsInt(scoreKey)) {
-					Save.setData(scoreKey, score);
+				SaveDataManager.SAVE_KEY scoreKey2 = Save.getKeyBestScoreStage (2, SceneMgr.getStageId (), SceneMgr.getSubStageId ());
+				if(score > Save.getDataAsInt(scoreKey2)) {
+					Save.setData(scoreKey2, score);
 				}
 
 				// リーダーボードにサブミット
@@ -1014,9 +1014,9 @@ public class GameManager : MonoBehaviour
 				}
 
 				// スコアを更新したらセーブ
-				SaveDataManager.SAVE_KEY scoreKey = Save.getKeyBestScoreStage (3, SceneMgr.getStageId (), SceneMgr.getSubStageId ());
-				if(score > Save.getDataAsInt(scoreKey)) {
-					Save.setData(scoreKey, score);
+				SaveDataManager.SAVE_KEY scoreKey3 = Save.getKeyBestScoreStage (3, SceneMgr.getStageId (), SceneMgr.getSubStageId ());
+				if(score > Save.getDataAsInt(scoreKey3)) {
+					Save.setData(scoreKey3, score);
 				}
 
 				// リーダーボードにサブミット
