@@ -27,6 +27,7 @@ public abstract class Play : IDisposable
 	{
 		Engine.Reset();
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
+		Environment.SetEnvironmentVariable("GAME_OBB_PATH", null);
 		Directory.Delete(DataFolder, true);
 	}
 
