@@ -98,6 +98,15 @@ namespace UnityEngine
 			return v + q.w * t + Vector3.Cross(u, t);
 		}
 
+		public Quaternion normalized
+		{
+			get
+			{
+				float m = (float)Math.Sqrt(Dot(this, this));
+				return m < 1e-6f ? identity : new Quaternion(x / m, y / m, z / m, w / m);
+			}
+		}
+
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
 		public static Quaternion AngleAxis(float angle, Vector3 axis)
@@ -228,7 +237,7 @@ namespace UnityEngine
 
 		public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
 
-		public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
+		public static float Range(float min, float max) { return min + source.Next(0, 1000001) / 1000000.0f * (max - min); }
 
 		public static float value { get { return (float)source.NextDouble(); } }
 	}

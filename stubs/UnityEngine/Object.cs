@@ -289,8 +289,15 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform>();
 		private Transform parentTransform;
 		public Vector3 localPosition;
-		public Quaternion localRotation = Quaternion.identity;
+		private Quaternion localRotationValue = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
+
+		/// <summary>Kept normalised, as Unity does with a rotation set from its four parts.</summary>
+		public Quaternion localRotation
+		{
+			get { return localRotationValue; }
+			set { localRotationValue = value.normalized; }
+		}
 
 		public Transform parent
 		{
