@@ -15,5 +15,10 @@ public static class Views
 		Engine.RegisterScene(FirstScene, MenuViews.loader);
 		Engine.RegisterScene("Title", MenuViews.title);
 		Engine.RegisterScene("CharacterSelect", MenuViews.characterSelect);
+		Engine.RegisterScene("Setting", MemoryViews.setting);
+		Engine.RegisterScene("Memory", MemoryViews.memory);
+		Engine.RegisterScene("Status", MemoryViews.status);
+		Engine.RegisterScene("Help", MemoryViews.help);
+		Engine.RegisterScene("Credit", MemoryViews.credit);
 	}
 }
