@@ -20,5 +20,6 @@ public static class Views
 		Engine.RegisterScene("Status", MemoryViews.status);
 		Engine.RegisterScene("Help", MemoryViews.help);
 		Engine.RegisterScene("Credit", MemoryViews.credit);
+		Engine.RegisterScene("StageSelect", StageSelectView.stageSelect);
 	}
 }
