@@ -21,5 +21,6 @@ public static class Views
 		Engine.RegisterScene("Help", MemoryViews.help);
 		Engine.RegisterScene("Credit", MemoryViews.credit);
 		Engine.RegisterScene("StageSelect", StageSelectView.stageSelect);
+		Engine.RegisterScene("GameResult", ResultView.gameResult);
 	}
 }
