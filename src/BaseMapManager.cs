@@ -22,7 +22,7 @@ public class BaseMapManager : MapManagerBase
 
     void Awake()
     {
-        GameMgr = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
+        GameMgr = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameManager>();
 
         // Stage numbers are padded to three digits, so stage 7 loads map_compress_007.
         string filename = CSV_MAP_DATA_FILE_NAME + GameMgr.GameStageInfo.StageNo.ToString("000");
@@ -40,7 +40,7 @@ public class BaseMapManager : MapManagerBase
         MapParent.transform.position -= new Vector3(BlockSize.x * LevelSizeX / 2.0f, 0.0f, BlockSize.z * LevelSizeZ / 2.0f);
         MapParent.transform.localScale = mapParentScale;
 
-        GameMgr = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
+        GameMgr = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameManager>();
         // Level size is stored before the map is built so code reading GameStageInfo during map
         // setup sees this stage's size.
         GameMgr.GameStageInfo.LevelSizeX = LevelSizeX;

@@ -141,6 +141,8 @@ public class GameManager : MonoBehaviour
 	private float UIRemoveTime;
 	// ステージ名
 	public string StageName;
+	// ステージ情報
+	public GameStageInfo GameStageInfo;
 	// ステージ管理
 	private StageManager StageMgr;
 	// 敵を倒した数
