@@ -22,5 +22,6 @@ public static class Views
 		Engine.RegisterScene("Credit", MemoryViews.credit);
 		Engine.RegisterScene("StageSelect", StageSelectView.stageSelect);
 		Engine.RegisterScene("GameResult", ResultView.gameResult);
+		MapViews.registerPrefabs();
 	}
 }
