@@ -1178,8 +1178,8 @@ public class SaveDataManager
 	
 	
 	/// <summary>
-	/// Like getKeyIsClearStage, and stage_id -1 maps to the player's EX stage whatever sub_stage_id
-	/// is; sub_stage_id defaults to 1.
+	/// Like getKeyIsClearStage, and stage_id -1 or 0 (the EX stage's id in SceneManager) maps to
+	/// the player's EX stage whatever sub_stage_id is; sub_stage_id defaults to 1.
 	/// </summary>
 	public SAVE_KEY getKeyBestScoreStage( int player_id, int stage_id, int sub_stage_id=1 ) {
 		SAVE_KEY _key = SAVE_KEY.NULL;
@@ -1232,7 +1232,7 @@ public class SaveDataManager
 				}
 				break;
 			// The EX stage has a best score and a grade key but no clear flag.
-			case -1:
+			case -1: case 0:
 				_key = SAVE_KEY.BEST_SCORE_STAGE_1_EX;
 				break;
 			}
@@ -1284,7 +1284,7 @@ public class SaveDataManager
 				case 1: _key = SAVE_KEY.BEST_SCORE_STAGE_2_6_1; break;
 				}
 				break;
-			case -1:
+			case -1: case 0:
 				_key = SAVE_KEY.BEST_SCORE_STAGE_2_EX;
 				break;
 			}
@@ -1336,7 +1336,7 @@ public class SaveDataManager
 				case 1: _key = SAVE_KEY.BEST_SCORE_STAGE_3_6_1; break;
 				}
 				break;
-			case -1:
+			case -1: case 0:
 				_key = SAVE_KEY.BEST_SCORE_STAGE_3_EX;
 				break;
 			}
@@ -1356,7 +1356,7 @@ public class SaveDataManager
 	}
 	
 	/// <summary>
-	/// Same mapping as getKeyBestScoreStage, including -1 for the EX stage.
+	/// Same mapping as getKeyBestScoreStage, including -1 or 0 for the EX stage.
 	/// </summary>
 	public SAVE_KEY getKeyGradeStage( int player_id, int stage_id, int sub_stage_id=1 ) {
 		SAVE_KEY _key = SAVE_KEY.NULL;
@@ -1408,7 +1408,7 @@ public class SaveDataManager
 				case 1: _key = SAVE_KEY.GRADE_STAGE_1_6_1; break;
 				}
 				break;
-			case -1:
+			case -1: case 0:
 				_key = SAVE_KEY.GRADE_STAGE_1_EX;
 				break;
 			}
@@ -1460,7 +1460,7 @@ public class SaveDataManager
 				case 1: _key = SAVE_KEY.GRADE_STAGE_2_6_1; break;
 				}
 				break;
-			case -1:
+			case -1: case 0:
 				_key = SAVE_KEY.GRADE_STAGE_2_EX;
 				break;
 			}
@@ -1512,7 +1512,7 @@ public class SaveDataManager
 				case 1: _key = SAVE_KEY.GRADE_STAGE_3_6_1; break;
 				}
 				break;
-			case -1:
+			case -1: case 0:
 				_key = SAVE_KEY.GRADE_STAGE_3_EX;
 				break;
 			}

@@ -43,6 +43,8 @@ public class SaveDataTests : Play
 		Assert.Equal(Key.IS_CLEAR_STAGE_2_3_4, save.getKeyIsClearStage(2, 3, 4));
 		Assert.Equal(Key.BEST_SCORE_STAGE_3_6_1, save.getKeyBestScoreStage(3, 6, 1));
 		Assert.Equal(Key.GRADE_STAGE_1_EX, save.getKeyGradeStage(1, -1));
+		// SceneManager gives the Ex stage the id 0.
+		Assert.Equal(Key.BEST_SCORE_STAGE_2_EX, save.getKeyBestScoreStage(2, 0, 1));
 		Assert.Equal(Key.NULL, save.getKeyIsClearStage(1, 6, 2));
 		Assert.Equal(Key.NULL, save.getKeyBestScoreStage(4, 1, 1));
 		Assert.Equal(Key.NULL, save.getKeyGradeStage(2, 7));
