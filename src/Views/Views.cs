@@ -23,5 +23,7 @@ public static class Views
 		Engine.RegisterScene("StageSelect", StageSelectView.stageSelect);
 		Engine.RegisterScene("GameResult", ResultView.gameResult);
 		MapViews.registerPrefabs();
+		Engine.RegisterScene("Gallery", GalleryViews.gallery);
+		Engine.RegisterScene("BackNumber", GalleryViews.backNumber);
 	}
 }
