@@ -15,5 +15,7 @@ public static class Views
 		Engine.RegisterScene(FirstScene, MenuViews.loader);
 		Engine.RegisterScene("Title", MenuViews.title);
 		Engine.RegisterScene("CharacterSelect", MenuViews.characterSelect);
+		StageViews.register();
+		Engine.RegisterScene("Story", StageViews.story);
 	}
 }
