@@ -25,5 +25,7 @@ public static class Views
 		MapViews.registerPrefabs();
 		Engine.RegisterScene("Gallery", GalleryViews.gallery);
 		Engine.RegisterScene("BackNumber", GalleryViews.backNumber);
+		StageViews.register();
+		Engine.RegisterScene("Story", StageViews.story);
 	}
 }
