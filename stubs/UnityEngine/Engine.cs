@@ -25,8 +25,19 @@ namespace UnityEngine
 		internal static int buildingPrefab;
 		internal static int building;
 
-		/// <summary>The names of the scenes now loaded, the first one first.</summary>
-		public static readonly List<string> LoadedScenes = new List<string>();
+		private static readonly List<string> loadedScenes = new List<string>();
+		private static readonly HashSet<string> errorsShown = new HashSet<string>();
+		private static string sceneBuilding;
+
+		/// <summary>The names of the scenes now loaded, the first one first: those whose objects aren't all gone.</summary>
+		public static List<string> LoadedScenes
+		{
+			get
+			{
+				HashSet<string> held = new HashSet<string>(liveObjects().Select(go => go.sceneName));
+				return loadedScenes.Where(held.Contains).ToList();
+			}
+		}
 
 		/// <summary>What a stand-in shows on the screen since it was last printed (a dialog, a vibration, a leaderboard).</summary>
 		public static readonly List<string> Shown = new List<string>();
@@ -60,14 +71,20 @@ namespace UnityEngine
 			live = new List<GameObject>();
 			doomed.Clear();
 			pendingLoads.Clear();
-			LoadedScenes.Clear();
+			loadedScenes.Clear();
+			errorsShown.Clear();
 			Shown.Clear();
 			Resources.prefabs.Clear();
 			Time.Reset();
 			Input.Reset();
 		}
 
-		internal static void register(GameObject go) { live.Add(go); if (building > 0) builtObjects.Add(go); }
+		internal static void register(GameObject go)
+		{
+			live.Add(go);
+			go.sceneName = sceneBuilding;
+			if (building > 0) builtObjects.Add(go);
+		}
 
 		internal static IEnumerable<GameObject> liveObjects() { return live.Where(go => !go.destroyed).ToList(); }
 
@@ -105,7 +122,11 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				Debug.LogError(c.GetType().Name + "." + methodName + ": " + e.InnerException);
+				// As Unity's console collapses them, the same error is printed once.
+				string trace = e.InnerException.StackTrace ?? "";
+				string error = c.GetType().Name + "." + methodName + ": " + e.InnerException.GetType().Name + ": " + e.InnerException.Message
+					+ " " + trace.Split('\n').FirstOrDefault()?.Trim();
+				if (errorsShown.Add(error)) Debug.LogError(error);
 			}
 			return true;
 		}
@@ -384,12 +405,19 @@ namespace UnityEngine
 			if (!additive)
 			{
 				foreach (GameObject go in Roots()) if (!go.keepOnLoad) destroyNow(go);
-				LoadedScenes.Clear();
+				loadedScenes.Clear();
 			}
-			LoadedScenes.Add(sceneName);
+			loadedScenes.Remove(sceneName);
+			loadedScenes.Add(sceneName);
 			building++;
+			string outer = sceneBuilding;
+			sceneBuilding = sceneName;
 			try { builder(); }
-			finally { building--; }
+			finally
+			{
+				building--;
+				sceneBuilding = outer;
+			}
 			if (building == 0)
 			{
 				List<GameObject> made = builtObjects.ToList();

@@ -84,7 +84,7 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal bool isPrefab;
 		internal bool keepOnLoad;
-		internal bool everActive;
+		internal string sceneName;
 		private bool active = true;
 		public string tag = "Untagged";
 		public int layer;
