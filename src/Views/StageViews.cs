@@ -41,7 +41,7 @@ public static class StageViews
 		for (int i = 0; i < 3; i++)
 		{
 			GameObject point = View.obj("ArrivalPoint" + (i + 1), root.transform, "ArrivalPoint");
-			point.transform.localPosition = Quaternion.Euler(0, i * 120, 0) * new Vector3(0, 0, 12);
+			point.transform.localPosition = Quaternion.Euler(0, i * 120, 0) * new Vector3(0, 0, 10);
 		}
 		// 戦闘前はサブステージ1、3、4とステージ6、戦闘後はサブステージ4とステージ6
 		bool before = stageId == 6 || (stageId > 0 && subStageId != 2);
@@ -61,6 +61,7 @@ public static class StageViews
 				set(mgr, "BGMAfterBattle" + n, View.clip("BGMEpilogue" + name));
 			}
 		}
+		BattleViews.enemies(mgr, stageId, subStageId);
 	}
 
 	/// <summary>

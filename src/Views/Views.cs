@@ -17,5 +17,6 @@ public static class Views
 		Engine.RegisterScene("CharacterSelect", MenuViews.characterSelect);
 		StageViews.register();
 		Engine.RegisterScene("Story", StageViews.story);
+		Engine.RegisterScene("MainGame", BattleViews.mainGame);
 	}
 }
