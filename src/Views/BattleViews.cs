@@ -104,6 +104,8 @@ public static class BattleViews
 			npc.SoundAtack = View.clip("EnemySwing");
 			npc.SoundDamage = View.clip("EnemyHit");
 			npc.SoundDamage2 = View.clip("Shot");
+			// ボスは置かれた所（プレイヤーの向こう）に現れる
+			if (isBoss) go.transform.position = new Vector3(0, 0, 12);
 			if (isBoss) npc.FoodDropRate = npc.SakeDropRate = 0.5f;
 			go.AddComponent<Animator>().runtimeAnimatorController = controller(0, (1, 4, 0.8f, "atackStart", "atackEnd"), (2, 1, 1.0f, "atackStart", "atackEnd"), (3, 1, 1.0f, "gunShot", null), (4, 1, 1.2f, "atackStart", "atackEnd"));
 			return go;
@@ -133,7 +135,8 @@ public static class BattleViews
 			GameObject go = View.obj(name, null, "Item");
 			go.layer = LayerMask.NameToLayer("Item");
 			go.AddComponent<Rigidbody>();
-			go.AddComponent<SphereCollider>().radius = 0.3f;
+			SphereCollider c = go.AddComponent<SphereCollider>();
+			c.center = new Vector3(0, 0.5f, 0);
 			Item it = go.AddComponent<Item>();
 			it.ItemType = type;
 			it.EffectPoint = point;
@@ -160,7 +163,7 @@ public static class BattleViews
 		mgr.ItemSake = item("Sake", Item.ITEM_TYPE.MP, 0);
 		mgr.SoundUseItem = View.clip("UseItem");
 		mgr.StageName = "MainGame";
-		mgr.HPBarChangeSpeed = 45.0f;
+		mgr.HPBarChangeSpeed = 90.0f;
 		// カメラは高い所から降りてきてプレイヤーの後ろに回る
 		GameObject cam = View.obj("MainCamera", null, "MainCamera");
 		cam.AddComponent<Camera>();
