@@ -27,5 +27,6 @@ public static class Views
 		Engine.RegisterScene("BackNumber", GalleryViews.backNumber);
 		StageViews.register();
 		Engine.RegisterScene("Story", StageViews.story);
+		Engine.RegisterScene("MainGame", BattleViews.mainGame);
 	}
 }
