@@ -15,5 +15,6 @@ public static class Views
 		Engine.RegisterScene(FirstScene, MenuViews.loader);
 		Engine.RegisterScene("Title", MenuViews.title);
 		Engine.RegisterScene("CharacterSelect", MenuViews.characterSelect);
+		Engine.RegisterScene("Shop", ShopView.shop);
 	}
 }

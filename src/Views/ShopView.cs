@@ -1,0 +1,108 @@
+using UnityEngine;
+
+/// <summary>
+/// ショップ画面: 武器（戦闘のキャラクタープレハブ）とアイテムの購入・装備
+/// </summary>
+public static class ShopView
+{
+	public static void shop()
+	{
+		ShopManager mgr = View.root<ShopManager>("Shop");
+		Transform ui = mgr.transform;
+		GameObject target = mgr.gameObject;
+		mgr.gameObject.AddComponent<AudioSource>();
+		mgr.BoughtSound = View.clip("BoughtSound");
+		mgr.WeaponPlayer01 = BattleViews.players(1);
+		mgr.WeaponPlayer02 = BattleViews.players(2);
+		mgr.WeaponPlayer03 = BattleViews.players(3);
+		mgr.ShopWeapon01 = weapons("A");
+		mgr.ShopWeapon02 = weapons("B");
+		mgr.ShopWeapon03 = weapons("C");
+		mgr.ShopItem = ScriptableObject.CreateInstance<ShopItemAsset>();
+		mgr.ShopItem.Data = new[] {
+			new ShopItemData { Name = "Meshi", Description = "Refills HP in battle. Up to 3." },
+			new ShopItemData { Name = "Sake", Description = "Refills MP in battle. Up to 3." },
+			new ShopItemData { Name = "Magnet", Description = "Coins fly to you." },
+		};
+		mgr.ShopMessage = ScriptableObject.CreateInstance<ShopMessageAsset>();
+		mgr.ShopMessage.Data = new[] {
+			new ShopMessageData { Message = "Not enough coins." },
+			new ShopMessageData { Message = "You already have it." },
+			new ShopMessageData { Message = "You can't buy any more." },
+			new ShopMessageData { Message = "That can't be done." },
+		};
+		mgr.ShopItemMeshi = item("ShopItemMeshi", ui, Item.ITEM_TYPE.HP, 100);
+		mgr.ShopItemSake = item("ShopItemSake", ui, Item.ITEM_TYPE.MP, 200);
+		mgr.ShopItemMagnet = item("ShopItemMagnet", ui, Item.ITEM_TYPE.COIN, 1000);
+		mgr.ShopWeaponObj = View.obj("ShopWeaponObj", ui);
+
+		mgr.ShopWeaponGUI = View.obj("ShopWeaponGUI", ui);
+		Transform w = mgr.ShopWeaponGUI.transform;
+		mgr.LabelShopWeaponName = View.label(w, "LabelWeaponName");
+		mgr.LabelShopWeaponDescription = View.label(w, "LabelWeaponDescription");
+		mgr.LabelShopWeaponHPPrev = View.label(w, "LabelHPEquipped");
+		mgr.LabelShopWeaponHPNext = View.label(w, "LabelHP");
+		mgr.LabelShopWeaponMPPrev = View.label(w, "LabelMPEquipped");
+		mgr.LabelShopWeaponMPNext = View.label(w, "LabelMP");
+		mgr.LabelShopWeaponPowerPrev = View.label(w, "LabelPowerEquipped");
+		mgr.LabelShopWeaponPowerNext = View.label(w, "LabelPower");
+		View.button(w, "Equip", target, "equipWeapon");
+
+		mgr.ShopItemGUI = View.obj("ShopItemGUI", ui);
+		mgr.LabelShopItemName = View.label(mgr.ShopItemGUI.transform, "LabelItemName");
+		mgr.LabelShopItemDescription = View.label(mgr.ShopItemGUI.transform, "LabelItemDescription");
+
+		mgr.TextureBuyItem = View.texture(ui, "TextureBuy");
+		mgr.TextureHaveItem = View.texture(ui, "TextureHave");
+		mgr.TextureEquipItem = View.texture(ui, "TextureEquip");
+		mgr.TextureEquipedItem = View.texture(ui, "TextureEquipped");
+		mgr.ItemCostObj = View.obj("Cost", ui);
+		mgr.LabelCost = View.label(mgr.ItemCostObj.transform, "LabelCost");
+		mgr.ButtonPrev = View.texture(ui, "Prev");
+		View.tappable(mgr.ButtonPrev.gameObject, target, "prev");
+		mgr.ButtonNext = View.texture(ui, "Next");
+		View.tappable(mgr.ButtonNext.gameObject, target, "next");
+		mgr.LabelMeshi = View.label(ui, "LabelMeshi");
+		mgr.LabelSake = View.label(ui, "LabelSake");
+		View.button(ui, "Weapons", target, "changeTabWeapon");
+		View.button(ui, "Items", target, "changeTagItem");
+		View.button(ui, "Buy", target, "buy");
+		View.button(ui, "Back", target, "back");
+
+		mgr.GUIPopUp = View.obj("PopUp", ui);
+		mgr.LabelPopUpMessage = View.label(mgr.GUIPopUp.transform, "LabelPopUp");
+		View.fade(mgr.GUIPopUp, 0.2f, 0.0f, 1.0f, target, "turnOffPopUpDone");
+		View.button(mgr.GUIPopUp.transform, "ClosePopUp", target, "turnOffPopUp");
+
+		GameObject guiCamera = View.obj("CameraMainGUI", ui);
+		guiCamera.transform.position = new Vector3(0, 0, -10);
+		mgr.CameraMainGUI = guiCamera.AddComponent<Camera>();
+		mgr.CameraMainGUI.orthographic = true;
+	}
+
+	/// <summary>
+	/// 武器の名前と説明（キャラクターの5つの武器）
+	/// </summary>
+	private static ShopWeaponAsset weapons(string player)
+	{
+		ShopWeaponAsset asset = ScriptableObject.CreateInstance<ShopWeaponAsset>();
+		asset.Data = new ShopWeaponData[5];
+		for (int i = 0; i < asset.Data.Length; i++)
+		{
+			asset.Data[i] = new ShopWeaponData { Name = "Weapon " + player + (i + 1), Description = "Weapon " + (i + 1) + " of fighter " + player + "." };
+		}
+		return asset;
+	}
+
+	/// <summary>
+	/// アイテムの模型（費用を持つItem付き）
+	/// </summary>
+	private static GameObject item(string name, Transform parent, Item.ITEM_TYPE type, int cost)
+	{
+		GameObject model = View.obj(name, parent);
+		Item item = View.obj("Model", model.transform).AddComponent<Item>();
+		item.ItemType = type;
+		item.Cost = cost;
+		return model;
+	}
+}
