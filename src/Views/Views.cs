@@ -28,5 +28,6 @@ public static class Views
 		StageViews.register();
 		Engine.RegisterScene("Story", StageViews.story);
 		Engine.RegisterScene("MainGame", BattleViews.mainGame);
+		Engine.RegisterScene("Shop", ShopView.shop);
 	}
 }
