@@ -249,6 +249,8 @@ public static class BattleViews
 		// 始まりの暗幕（フェードが終わるとremoveBlind）
 		mgr.ObjBlind = View.texture(root, "Blind").gameObject;
 		View.fade(mgr.ObjBlind, 1.0f, 1.0f, 0.0f, target, "removeBlind", true);
+		// 闘技場のブロックはマップファイルから
+		MapViews.addTo(null);
 	}
 
 	/// <summary>

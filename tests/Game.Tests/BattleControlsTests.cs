@@ -72,11 +72,18 @@ public class BattleControlsTests : StagePlay
 		Assert.Equal("0", label("LabelMeshi"));
 	}
 
+	/// <summary>The arena's own items, from the stage map, are taken away so that only the drops count.</summary>
+	private static void clearMapItems()
+	{
+		foreach (Item item in Object.FindObjectsOfType(typeof(Item))) Object.DestroyImmediate(item.gameObject);
+	}
+
 	[Fact]
 	public void ACoinWalkedOverIsAddedAndAnUntouchedOneGoesAfterTenSeconds()
 	{
 		Random.Seed(9);
 		startStage(1, 1, 2);
+		clearMapItems();
 		NPCController npc = enemyInFront();
 		npc.setCoinGold(new Vector3(0, 0, 2));
 		npc.setCoinBronze(new Vector3(15, 0, 15));
@@ -104,11 +111,13 @@ public class BattleControlsTests : StagePlay
 	{
 		save(Key.HAVE_MAGNET_1, 1);
 		startStage(1, 1, 2);
+		clearMapItems();
 		NPCController npc = enemyInFront();
+		int before = int.Parse(find<GameManager>().LabelCoin.text);
 		npc.setCoinSilver(new Vector3(6, 0, 6));
 		Engine.Wait(1.0f);
 		Assert.Null(find<Item>());
-		Assert.Equal("10", label("LabelCoin"));
+		Assert.Equal((before + 10).ToString(), label("LabelCoin"));
 	}
 
 	[Fact]
