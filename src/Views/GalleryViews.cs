@@ -9,9 +9,9 @@ public static class GalleryViews
 	/// ギャラリー: 主人公3人、ステージ1〜5のボス、最後のボスの順（3番以降はクリアで開く）
 	/// </summary>
 	private static readonly string[,] Entries = {
-		{ "Karen", "A swordswoman who never leaves a friend behind." },
-		{ "Muruna", "A quiet mage who reads the wind." },
-		{ "Ryu", "A spearman with a loud laugh and a louder stomach." },
+		{ "Ren", "A swordswoman who never leaves a friend behind." },
+		{ "Aki", "A quiet mage who reads the wind." },
+		{ "Sora", "A spearman with a loud laugh and a louder stomach." },
 		{ "Stone Knight", "Guards the old road. Slow, but very hard." },
 		{ "Marsh Witch", "Sings in the fog to lead travelers astray." },
 		{ "Sky Serpent", "Coils around the tallest tower in the land." },
@@ -108,9 +108,9 @@ public static class GalleryViews
 		mgr.SubStoryName03 = " - Part 3";
 		mgr.SubStoryName04 = " - Aftermath";
 		mgr.StoryNameNotOpen = "- Not open yet -";
-		mgr.HeaderNamePlayer01 = "Karen's Stories";
-		mgr.HeaderNamePlayer02 = "Muruna's Stories";
-		mgr.HeaderNamePlayer03 = "Ryu's Stories";
+		mgr.HeaderNamePlayer01 = "Ren's Stories";
+		mgr.HeaderNamePlayer02 = "Aki's Stories";
+		mgr.HeaderNamePlayer03 = "Sora's Stories";
 		mgr.LabelHeader = View.label(mgr.transform, "LabelHeader");
 		mgr.LabelPage = View.label(mgr.transform, "LabelPage");
 		mgr.PrevPage = View.button(mgr.transform, "PrevPage", mgr.gameObject, "prevPage");

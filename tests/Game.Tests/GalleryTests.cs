@@ -30,17 +30,17 @@ public class GalleryTests : Play
 	{
 		SceneManager mgr = open(SceneManager.SCENE.GALLERY);
 		// The first two entries are swapped: the gallery opens on the second.
-		Assert.Equal("Muruna", label("LabelName"));
+		Assert.Equal("Aki", label("LabelName"));
 		Assert.Equal("A quiet mage who reads the wind.", label("LabelMessage"));
 		Assert.True(find<GalleryCharacter>().GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Arrive"));
 		tap("Next");
-		Assert.Equal("Karen", label("LabelName"));
+		Assert.Equal("Ren", label("LabelName"));
 		tap("Next");
-		Assert.Equal("Ryu", label("LabelName"));
+		Assert.Equal("Sora", label("LabelName"));
 		tap("Next");
-		Assert.Equal("Muruna", label("LabelName"));
+		Assert.Equal("Aki", label("LabelName"));
 		tap("Prev");
-		Assert.Equal("Ryu", label("LabelName"));
+		Assert.Equal("Sora", label("LabelName"));
 		Assert.Single(Object.FindObjectsOfType(typeof(GalleryCharacter)));
 		tap("Back");
 		Assert.Equal(SceneManager.SCENE.MEMORY, mgr.getScene());
@@ -55,7 +55,7 @@ public class GalleryTests : Play
 		tap("Prev");
 		Assert.Equal("Marsh Witch", label("LabelName"));
 		tap("Prev");
-		Assert.Equal("Ryu", label("LabelName"));
+		Assert.Equal("Sora", label("LabelName"));
 		tap("Next");
 		Assert.Equal("Marsh Witch", label("LabelName"));
 		tap("Next");
@@ -79,7 +79,7 @@ public class GalleryTests : Play
 	public void BackNumberOpensOnTheSecondPlayerWithRowsFromTheSave()
 	{
 		open(SceneManager.SCENE.BACK_NUMBER, Key.IS_CLEAR_STAGE_2_3_1);
-		Assert.Equal("Muruna's Stories", label("LabelHeader"));
+		Assert.Equal("Aki's Stories", label("LabelHeader"));
 		Assert.Equal("1/3", label("LabelPage"));
 		Assert.Equal("The Old Road - Part 1", label("BackNumberElem01"));
 		Assert.Equal("- Not open yet -", label("BackNumberElem02"));
@@ -100,7 +100,7 @@ public class GalleryTests : Play
 		Assert.False(Host.Tap("BackNumberElem07"));
 		Assert.DoesNotContain(Engine.Objects(), go => go.name == "BackNumberElem07" && go.activeInHierarchy);
 		tap("Player1");
-		Assert.Equal("Karen's Stories", label("LabelHeader"));
+		Assert.Equal("Ren's Stories", label("LabelHeader"));
 		Assert.Equal("1/3", label("LabelPage"));
 		Assert.False(Host.Tap("PrevPage"));
 		Assert.Equal("- Not open yet -", label("BackNumberElem07"));
@@ -112,14 +112,14 @@ public class GalleryTests : Play
 		SceneManager mgr = open(SceneManager.SCENE.BACK_NUMBER, Key.IS_CLEAR_STAGE_3_6_1, Key.IS_CLEAR_STAGE_3_2_1);
 		tap("Player3");
 		tap("BackNumberElem01");
-		// Ryu's first story is stage 2.
+		// Sora's first story is stage 2.
 		Assert.Equal(2, mgr.getStageId());
 		Assert.Equal(1, mgr.getSubStageId());
 		Assert.Equal(SceneManager.SCENE.STORY_BACK_NUMBER_BEFORE_BATTLE, mgr.getScene());
 		Engine.Wait(2.0f);
 		mgr.changeScene(SceneManager.SCENE.BACK_NUMBER);
 		Engine.Wait(2.0f);
-		Assert.Equal("Ryu's Stories", label("LabelHeader"));
+		Assert.Equal("Sora's Stories", label("LabelHeader"));
 		tap("NextPage");
 		tap("NextPage");
 		tap("BackNumberElem06");
@@ -130,7 +130,7 @@ public class GalleryTests : Play
 		Engine.Wait(2.0f);
 		mgr.changeScene(SceneManager.SCENE.BACK_NUMBER);
 		Engine.Wait(2.0f);
-		Assert.Equal("Ryu's Stories", label("LabelHeader"));
+		Assert.Equal("Sora's Stories", label("LabelHeader"));
 		Assert.Equal("3/3", label("LabelPage"));
 	}
 }
