@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
@@ -22,6 +23,8 @@ namespace UnityEngine
 				if (line.Trim().Length == 0) continue;
 				output.WriteLine("> " + line.Trim());
 				string problem = Command(line);
+				// A finger's tap or press takes a frame, as on the phone.
+				if (problem == null && Regex.IsMatch(line, "^\\s*(tap|press|release) ")) Engine.Tick();
 				if (problem != null) output.WriteLine(problem);
 				output.Write(Screen());
 			}
