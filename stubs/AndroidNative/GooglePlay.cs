@@ -65,7 +65,6 @@ public class GooglePlayResult
 	public bool isSuccess;
 	public string message;
 	public string achievementId;
-	public string leaderboardId;
 	public GooglePlayResult(bool isSuccess, string message) { this.isSuccess = isSuccess; this.message = message; }
 }
 
@@ -87,12 +86,6 @@ public class GooglePlayConnection : Singletone<GooglePlayConnection>
 		dispatch("player_connected");
 	}
 
-	public void disconnect()
-	{
-		current = GPConnectionState.STATE_DISCONNECTED;
-		dispatch("player_disconnected");
-	}
-
 	void Awake() { current = GPConnectionState.STATE_UNCONFIGURED; }
 
 	void OnDestroy() { current = GPConnectionState.STATE_UNCONFIGURED; }
@@ -104,18 +97,16 @@ public class GooglePlayManager : Singletone<GooglePlayManager>
 	public readonly Dictionary<string, int> scores = new Dictionary<string, int>();
 	/// <summary>The achievements reported this session, by id.</summary>
 	public readonly Dictionary<string, GPAchievementState> achievements = new Dictionary<string, GPAchievementState>();
-	public string player;
 
 	public void loadPlayer()
 	{
-		player = "player";
 		dispatch("player_loaded", new GooglePlayResult(true, "player loaded"));
 	}
 
 	public void submitScore(string leaderboardId, int score)
 	{
 		if (!scores.TryGetValue(leaderboardId, out int best) || score > best) scores[leaderboardId] = score;
-		dispatch("score_submited", new GooglePlayResult(true, "score submitted") { leaderboardId = leaderboardId });
+		dispatch("score_submited", new GooglePlayResult(true, "score submitted"));
 	}
 
 	public void reportAchievement(string achievementId)

@@ -1,11 +1,10 @@
 // Stand-in for the expansion-file (OBB) downloader plugin. The expansion folder comes from the
-// setting GAME_OBB_PATH, by default the folder obb/ beside this file, which holds a blank
-// placeholder main expansion file. The store's download can't be had here: FetchOBB only shows
+// setting GAME_OBB_PATH, by default this stand-in's folder obb/ (copied beside the program), which
+// holds a blank placeholder main expansion file. The store's download can't be had here: FetchOBB only shows
 // that it was asked.
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public static class GooglePlayDownloader
@@ -14,7 +13,7 @@ public static class GooglePlayDownloader
 	public static string GetExpansionFilePath()
 	{
 		string folder = Environment.GetEnvironmentVariable("GAME_OBB_PATH");
-		if (string.IsNullOrEmpty(folder)) folder = Path.Combine(here(), "obb");
+		if (string.IsNullOrEmpty(folder)) folder = Path.Combine(AppContext.BaseDirectory, "GooglePlayDownloader", "obb");
 		return Directory.Exists(folder) ? folder : null;
 	}
 
@@ -29,6 +28,4 @@ public static class GooglePlayDownloader
 		if (folder == null || !Directory.Exists(folder)) return null;
 		return Directory.GetFiles(folder, prefix + "*.obb").OrderBy(f => f).FirstOrDefault();
 	}
-
-	private static string here([CallerFilePath] string path = "") { return Path.GetDirectoryName(path); }
 }

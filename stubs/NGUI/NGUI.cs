@@ -8,15 +8,12 @@ public class UIRoot : MonoBehaviour { }
 
 public class UIPanel : MonoBehaviour
 {
-	public float alpha = 1.0f;
 }
 
 public class UIWidget : MonoBehaviour
 {
 	public Color color = Color.white;
 	public int width = 100;
-	public int height = 100;
-	public int depth;
 }
 
 public class UILabel : UIWidget
@@ -27,7 +24,6 @@ public class UILabel : UIWidget
 public class UITexture : UIWidget
 {
 	public Texture mainTexture;
-	public Material material;
 }
 
 public class UIPlaySound : MonoBehaviour
@@ -55,8 +51,6 @@ public class UITweener : MonoBehaviour
 	private float delayLeft;
 	private Direction direction = Direction.Forward;
 
-	public float tweenFactor { get { return factor; } set { factor = Mathf.Clamp01(value); } }
-
 	public void Play(bool forward = true)
 	{
 		direction = forward ? Direction.Forward : Direction.Reverse;
@@ -67,7 +61,6 @@ public class UITweener : MonoBehaviour
 	public void Play() { Play(true); }
 	public void PlayForward() { Play(true); }
 	public void PlayReverse() { Play(false); }
-	public void Toggle() { Play(direction != Direction.Forward); }
 
 	public void ResetToBeginning()
 	{

@@ -161,7 +161,6 @@ namespace UnityEngine
 	{
 		public float speed = 3.5f;
 		public float stoppingDistance;
-		public float angularSpeed = 120.0f;
 		public Vector3 destination;
 		private bool hasPath;
 
@@ -171,11 +170,6 @@ namespace UnityEngine
 			hasPath = true;
 			return true;
 		}
-
-		public void Stop() { hasPath = false; }
-		public void Resume() { hasPath = true; }
-
-		public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, destination) : 0.0f; } }
 
 		/// <summary>Moves straight toward the destination on the ground, turning to face it.</summary>
 		internal override void engineStep()

@@ -20,9 +20,6 @@ namespace UnityEngine
 		private bool playing;
 		private float playStart;
 
-		/// <summary>The clips played once that still sound, as the screen shows them.</summary>
-		internal readonly List<AudioClip> oneShots = new List<AudioClip>();
-
 		public bool isPlaying { get { return playing && (loop || Time.time - playStart < ClipSeconds); } }
 
 		/// <summary>How long a placeholder clip lasts.</summary>
@@ -36,11 +33,8 @@ namespace UnityEngine
 
 		public void Stop() { playing = false; }
 
-		public void Pause() { playing = false; }
-
 		public void PlayOneShot(AudioClip oneShot, float volumeScale = 1.0f)
 		{
-			if (oneShot != null) oneShots.Add(oneShot);
 			Engine.Show("sound: " + (oneShot == null ? "(none)" : oneShot.name) + (mute ? " (muted)" : ""));
 		}
 

@@ -83,7 +83,7 @@ namespace UnityEngine
 		{
 			live.Add(go);
 			go.sceneName = sceneBuilding;
-			if (building > 0) builtObjects.Add(go);
+			if (sceneBuilding != null) builtObjects.Add(go);
 		}
 
 		internal static IEnumerable<GameObject> liveObjects() { return live.Where(go => !go.destroyed).ToList(); }
@@ -304,8 +304,6 @@ namespace UnityEngine
 			Time.frameCount++;
 			Time.deltaTime = FrameStep * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.unscaledTime += FrameStep;
-			Time.realtimeSinceStartup += FrameStep;
 			List<MonoBehaviour> behaviours = activeBehaviours();
 			foreach (MonoBehaviour mb in behaviours)
 			{
@@ -450,7 +448,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static bool isEditor { get { return false; } }
 		public static bool isLoadingLevel { get { return Engine.isLoading; } }
-		public static string loadedLevelName { get { return Engine.LoadedScenes.LastOrDefault(); } }
 
 		private static string dataFolder()
 		{
@@ -463,22 +460,19 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { Engine.loadNow(name, false); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Engine.requestLoad(name, false); }
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return Engine.requestLoad(name, true); }
-		public static void Quit() { }
 	}
 
 	public static class Time
 	{
 		public static float deltaTime = Engine.FrameStep;
 		public static float time;
-		public static float unscaledTime;
-		public static float realtimeSinceStartup;
 		public static float timeScale = 1.0f;
 		public static int frameCount;
 
 		internal static void Reset()
 		{
 			deltaTime = Engine.FrameStep;
-			time = unscaledTime = realtimeSinceStartup = 0.0f;
+			time = 0.0f;
 			timeScale = 1.0f;
 			frameCount = 0;
 		}
@@ -504,9 +498,7 @@ namespace UnityEngine
 	{
 		/// <summary>Plain logs go to the error stream so that the screen stays readable.</summary>
 		public static void Log(object message) { Console.Error.WriteLine(message); }
-		public static void LogWarning(object message) { Console.Error.WriteLine("warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("error: " + message); }
-		public static void LogException(Exception e) { LogError(e); }
 	}
 
 	public static class Handheld
@@ -518,7 +510,6 @@ namespace UnityEngine
 	{
 		public static bool fog;
 		public static Color fogColor;
-		public static float fogDensity;
 	}
 
 	public class Texture : Object
@@ -527,14 +518,4 @@ namespace UnityEngine
 		public Texture() { }
 	}
 
-	public class Texture2D : Texture
-	{
-		public Texture2D(string name) : base(name) { }
-	}
-
-	public class Material : Object
-	{
-		public Texture mainTexture;
-		public Color color = Color.white;
-	}
 }

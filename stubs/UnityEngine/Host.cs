@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
@@ -23,8 +22,6 @@ namespace UnityEngine
 				if (line.Trim().Length == 0) continue;
 				output.WriteLine("> " + line.Trim());
 				string problem = Command(line);
-				// A finger's tap or press takes a frame, as on the phone.
-				if (problem == null && Regex.IsMatch(line, "^\\s*(tap|press|release) ")) Engine.Tick();
 				if (problem != null) output.WriteLine(problem);
 				output.Write(Screen());
 			}
@@ -38,7 +35,10 @@ namespace UnityEngine
 			switch (words[0])
 			{
 				case "tap":
-					return Tap(arg) ? null : "nothing to tap named '" + arg + "'";
+					if (!Tap(arg)) return "nothing to tap named '" + arg + "'";
+					// A finger's tap or press takes a frame, as on the phone.
+					Engine.Tick();
+					return null;
 				case "wait":
 					if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds) || seconds < 0) return "wait takes seconds, such as: wait 1.5";
 					Engine.Wait(seconds);
@@ -50,6 +50,7 @@ namespace UnityEngine
 					if (target != null) target.SendMessage("OnPress", down, SendMessageOptions.DontRequireReceiver);
 					else if (arg.StartsWith("Button")) Input.SetButton(arg, down);
 					else return "no button or object named '" + arg + "'";
+					Engine.Tick();
 					return null;
 				case "axis":
 					if (words.Length != 3 || !float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float value)) return "axis takes a name and a value, such as: axis Horizontal 1";
@@ -110,13 +111,9 @@ namespace UnityEngine
 			s.AppendLine("== " + (Engine.LoadedScenes.Count == 0 ? "(no scene)" : string.Join(" + ", Engine.LoadedScenes)) + " ==");
 			foreach (GameObject go in shown)
 			{
-				foreach (Component c in go.components)
+				foreach (UILabel label in go.components.OfType<UILabel>())
 				{
-					if (c.GetType().Name == "UILabel" && ((Behaviour)c).enabled)
-					{
-						string text = (string)c.GetType().GetField("text").GetValue(c);
-						if (!string.IsNullOrEmpty(text)) s.AppendLine("  " + go.name + ": " + text.Replace("\n", " / "));
-					}
+					if (label.enabled && !string.IsNullOrEmpty(label.text)) s.AppendLine("  " + go.name + ": " + label.text.Replace("\n", " / "));
 				}
 			}
 			List<string> buttons = shown.Where(isTappable).Select(go => go.name).ToList();

@@ -9,9 +9,7 @@ namespace UnityEngine
 	public struct Touch
 	{
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
-		public int fingerId;
 	}
 
 	public static class Input
@@ -22,7 +20,6 @@ namespace UnityEngine
 
 		public static bool GetButton(string buttonName) { return held.Contains(buttonName); }
 		public static float GetAxisRaw(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0.0f; }
-		public static float GetAxis(string axisName) { return GetAxisRaw(axisName); }
 		public static int touchCount { get { return touches.Count; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 
@@ -39,9 +36,8 @@ namespace UnityEngine
 		/// <summary>Not a Unity call: one finger put down, moved or lifted.</summary>
 		public static void SetTouch(TouchPhase phase, Vector2 position)
 		{
-			Vector2 last = touches.Count > 0 ? touches[0].position : position;
 			touches.Clear();
-			touches.Add(new Touch { phase = phase, position = position, deltaPosition = position - last });
+			touches.Add(new Touch { phase = phase, position = position });
 		}
 
 		internal static void endFrame()
@@ -52,7 +48,6 @@ namespace UnityEngine
 			else
 			{
 				t.phase = TouchPhase.Stationary;
-				t.deltaPosition = Vector2.zero;
 				touches[0] = t;
 			}
 		}

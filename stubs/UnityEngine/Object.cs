@@ -182,8 +182,6 @@ namespace UnityEngine
 			return FindGameObjectsWithTag(tag).FirstOrDefault();
 		}
 
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return Engine.liveObjects().Where(go => go.tag == tag && go.activeInHierarchy).ToArray();
@@ -254,7 +252,6 @@ namespace UnityEngine
 			set { m_Enabled = value; }
 		}
 
-		public bool isActiveAndEnabled { get { return m_Enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class Coroutine
@@ -278,8 +275,6 @@ namespace UnityEngine
 			Engine.stepCoroutine(co);
 			return co;
 		}
-
-		public void StopAllCoroutines() { coroutines.Clear(); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -309,19 +304,20 @@ namespace UnityEngine
 		{
 			Vector3 pos = position;
 			Quaternion rot = rotation;
+			Vector3 scale = lossyScale;
 			if (parentTransform != null) parentTransform.children.Remove(this);
 			parentTransform = newParent;
 			if (newParent != null) newParent.children.Add(this);
 			if (worldPositionStays)
 			{
+				Vector3 parentScale = newParent == null ? Vector3.one : newParent.lossyScale;
+				localScale = new Vector3(scale.x / parentScale.x, scale.y / parentScale.y, scale.z / parentScale.z);
 				position = pos;
 				rotation = rot;
 			}
 		}
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 
 		public Transform Find(string childName)
 		{
@@ -376,14 +372,10 @@ namespace UnityEngine
 			return new Vector3(local.x / s.x, local.y / s.y, local.z / s.z);
 		}
 
-		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-
 		public Vector3 lossyScale
 		{
 			get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
 		}
-
-		public void Translate(Vector3 translation) { position += rotation * translation; }
 
 		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 

@@ -43,18 +43,19 @@ namespace UnityEngine
 		public Vector3 angularVelocity;
 		public bool useGravity = true;
 		public bool isKinematic;
-		public float mass = 1.0f;
-		public float drag;
+
+		/// <summary>Unity applies a force over one physics step.</summary>
+		private const float PhysicsStep = 0.02f;
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
 			if (isKinematic) return;
 			switch (mode)
 			{
-				case ForceMode.Impulse: velocity += force / mass; break;
+				case ForceMode.Impulse: velocity += force; break;
 				case ForceMode.VelocityChange: velocity += force; break;
 				case ForceMode.Acceleration: velocity += force * Time.deltaTime; break;
-				default: velocity += force / mass * Time.deltaTime; break;
+				default: velocity += force * PhysicsStep; break;
 			}
 		}
 
@@ -95,7 +96,6 @@ namespace UnityEngine
 		private static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "GUI", "Player", "Enemy", "Dead", "Item", "Weapon", "Stage" };
 
 		public static int NameToLayer(string layerName) { return Array.IndexOf(names, layerName); }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] : ""; }
 	}
 
 	public static class Physics
@@ -181,7 +181,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60.0f;
 		public bool orthographic;
-		public float orthographicSize = 1.0f;
 
 		public static Camera main
 		{
@@ -192,20 +191,16 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>A GUI camera looks down its forward axis with one unit of the world per screen point; a 3D camera casts through its field of view.</summary>
+		/// <summary>The game casts from its orthographic GUI cameras: one unit of the world per screen point, down the camera's forward axis.</summary>
 		public Ray ScreenPointToRay(Vector3 position)
 		{
 			float dx = position.x - Screen.width / 2.0f;
 			float dy = position.y - Screen.height / 2.0f;
-			if (orthographic) return new Ray(transform.position + transform.right * dx + transform.up * dy, transform.forward);
-			float scale = 2.0f * Mathf.Sin(fieldOfView * Mathf.Deg2Rad / 2.0f) / Screen.height;
-			return new Ray(transform.position, transform.forward + transform.right * dx * scale + transform.up * dy * scale);
+			return new Ray(transform.position + transform.right * dx + transform.up * dy, transform.forward);
 		}
 	}
 
 	public class Light : Behaviour
 	{
-		public Color color = Color.white;
-		public float intensity = 1.0f;
 	}
 }

@@ -26,12 +26,6 @@ public class WeaponTrail : MonoBehaviour
 		fadeTime = fadeInTime;
 	}
 
-	public void FadeOut(float fadeOutTime)
-	{
-		desiredTime = 0.0f;
-		fadeTime = fadeOutTime;
-	}
-
 	public void ClearTrail()
 	{
 		time = 0.0f;

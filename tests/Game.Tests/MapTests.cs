@@ -28,7 +28,8 @@ public class MapTests : Play
 		Assert.Equal(new[] { new Vector3(-4, 0, -4), new Vector3(3, 0, -4), new Vector3(-4, 0, 3), new Vector3(3, 0, 3) }, blocks);
 		GameObject item = Engine.Objects().Single(go => go.name == "Item(Clone)");
 		Assert.Equal(new Vector3(-1, 0, -1), item.transform.position);
-		Assert.Equal(new Vector3(0.125f, 1.0f, 0.125f), item.transform.lossyScale);
+		// Parented to the scaled map parent after it is placed, it keeps its own size.
+		Assert.Equal(Vector3.one, item.transform.lossyScale);
 		Assert.Equal(8, gm.GameStageInfo.LevelSizeX);
 	}
 
