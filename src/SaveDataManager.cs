@@ -1183,6 +1183,7 @@ public class SaveDataManager
 	/// </summary>
 	public SAVE_KEY getKeyBestScoreStage( int player_id, int stage_id, int sub_stage_id=1 ) {
 		SAVE_KEY _key = SAVE_KEY.NULL;
+		if( stage_id == 0 ) { stage_id = -1; }
 		switch( player_id ) {
 		case 1:
 			switch( stage_id ) {
@@ -1232,7 +1233,7 @@ public class SaveDataManager
 				}
 				break;
 			// The EX stage has a best score and a grade key but no clear flag.
-			case -1: case 0:
+			case -1:
 				_key = SAVE_KEY.BEST_SCORE_STAGE_1_EX;
 				break;
 			}
@@ -1284,7 +1285,7 @@ public class SaveDataManager
 				case 1: _key = SAVE_KEY.BEST_SCORE_STAGE_2_6_1; break;
 				}
 				break;
-			case -1: case 0:
+			case -1:
 				_key = SAVE_KEY.BEST_SCORE_STAGE_2_EX;
 				break;
 			}
@@ -1336,7 +1337,7 @@ public class SaveDataManager
 				case 1: _key = SAVE_KEY.BEST_SCORE_STAGE_3_6_1; break;
 				}
 				break;
-			case -1: case 0:
+			case -1:
 				_key = SAVE_KEY.BEST_SCORE_STAGE_3_EX;
 				break;
 			}
@@ -1360,6 +1361,7 @@ public class SaveDataManager
 	/// </summary>
 	public SAVE_KEY getKeyGradeStage( int player_id, int stage_id, int sub_stage_id=1 ) {
 		SAVE_KEY _key = SAVE_KEY.NULL;
+		if( stage_id == 0 ) { stage_id = -1; }
 		switch( player_id ) {
 		case 1:
 			switch( stage_id ) {
@@ -1408,7 +1410,7 @@ public class SaveDataManager
 				case 1: _key = SAVE_KEY.GRADE_STAGE_1_6_1; break;
 				}
 				break;
-			case -1: case 0:
+			case -1:
 				_key = SAVE_KEY.GRADE_STAGE_1_EX;
 				break;
 			}
@@ -1460,7 +1462,7 @@ public class SaveDataManager
 				case 1: _key = SAVE_KEY.GRADE_STAGE_2_6_1; break;
 				}
 				break;
-			case -1: case 0:
+			case -1:
 				_key = SAVE_KEY.GRADE_STAGE_2_EX;
 				break;
 			}
@@ -1512,7 +1514,7 @@ public class SaveDataManager
 				case 1: _key = SAVE_KEY.GRADE_STAGE_3_6_1; break;
 				}
 				break;
-			case -1: case 0:
+			case -1:
 				_key = SAVE_KEY.GRADE_STAGE_3_EX;
 				break;
 			}
