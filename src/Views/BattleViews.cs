@@ -6,7 +6,6 @@ using UnityEngine;
 /// </summary>
 public static class BattleViews
 {
-	private static readonly string[] Heroes = { "Ren", "Aki", "Sora" };
 	private static readonly string[] WeaponNames = { "Eagle", "Hayabusa", "Rukou", "Tokage", "Bee" };
 	private static readonly GameObject[][] Players = new GameObject[3][];
 	private static readonly Dictionary<string, GameObject> Prefabs = new Dictionary<string, GameObject>();
@@ -32,7 +31,7 @@ public static class BattleViews
 	private static GameObject hero(int player, int weapon)
 	{
 		float[] hp = { 120, 90, 150 }, power = { 10, 8, 13 }, run = { 4, 5, 3 };
-		GameObject go = character(Heroes[player - 1], "Player", 0.5f, 1.2f, out WeaponTrail trail);
+		GameObject go = character(View.Heroes[player - 1], "Player", 0.5f, 1.2f, out WeaponTrail trail);
 		PlayerController pc = go.AddComponent<PlayerController>();
 		pc.HP = hp[player - 1] + weapon * 10;
 		pc.MP = 100 + weapon * 10;

@@ -108,9 +108,7 @@ public static class GalleryViews
 		mgr.SubStoryName03 = " - Part 3";
 		mgr.SubStoryName04 = " - Aftermath";
 		mgr.StoryNameNotOpen = "- Not open yet -";
-		mgr.HeaderNamePlayer01 = "Ren's Stories";
-		mgr.HeaderNamePlayer02 = "Aki's Stories";
-		mgr.HeaderNamePlayer03 = "Sora's Stories";
+		for (int p = 1; p <= 3; p++) View.set(mgr, "HeaderNamePlayer0" + p, View.Heroes[p - 1] + "'s Stories");
 		mgr.LabelHeader = View.label(mgr.transform, "LabelHeader");
 		mgr.LabelPage = View.label(mgr.transform, "LabelPage");
 		mgr.PrevPage = View.button(mgr.transform, "PrevPage", mgr.gameObject, "prevPage");

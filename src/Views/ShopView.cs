@@ -85,13 +85,10 @@ public static class ShopView
 	/// </summary>
 	private static ShopWeaponAsset weapons(string player)
 	{
-		ShopWeaponAsset asset = ScriptableObject.CreateInstance<ShopWeaponAsset>();
-		asset.Data = new ShopWeaponData[5];
-		for (int i = 0; i < asset.Data.Length; i++)
-		{
-			asset.Data[i] = new ShopWeaponData { Name = "Weapon " + player + (i + 1), Description = "Weapon " + (i + 1) + " of fighter " + player + "." };
-		}
-		return asset;
+		return View.asset<ShopWeaponAsset, ShopWeaponData>(5, (d, i) => {
+			d.Name = "Weapon " + player + (i + 1);
+			d.Description = "Weapon " + (i + 1) + " of fighter " + player + ".";
+		});
 	}
 
 	/// <summary>

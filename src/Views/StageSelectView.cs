@@ -8,7 +8,6 @@ public static class StageSelectView
 	// ステージ0がEX、1から6が通常ステージ
 	private static readonly string[] Ids = { "Ex", "01", "02", "03", "04", "05", "06" };
 	private static readonly string[] Places = { "Moon Gate", "Rice Field", "Old Port", "Bamboo Wood", "Snow Pass", "Castle Town", "Dark Keep" };
-	private static readonly string[] Heroes = { "Ren", "Aki", "Sora" };
 	private static readonly string[] PopUps = {
 		"A new stage is open.",
 		"Something new is open.",
@@ -24,26 +23,26 @@ public static class StageSelectView
 		StageSelectManager mgr = View.root<StageSelectManager>("StageSelect");
 		GameObject target = mgr.gameObject;
 		// ステージのボタン（テクスチャ）と見出し、データ
-		mgr.StageTitle = asset<StageTitleAsset, StageTitleData>(Places.Length, (d, i) => d.Title = Places[i]);
+		mgr.StageTitle = View.asset<StageTitleAsset, StageTitleData>(Places.Length, (d, i) => d.Title = Places[i]);
 		mgr.TextureStageNotOpen = View.blank("NotOpenStage");
 		for (int n = 1; n <= Ids.Length; n++)
 		{
 			int i = n % Ids.Length;
 			UITexture stage = View.texture(mgr.transform, "Stage" + Ids[i]);
 			View.tappable(stage.gameObject, target, "selectStage" + Ids[i]);
-			set(mgr, "TextureStage" + Ids[i], stage);
-			set(mgr, "LabelStage" + Ids[i], View.label(stage.transform, "LabelStage" + Ids[i]));
-			set(mgr, "TextureSumbnailStage" + Ids[i], View.blank("SumbnailStage" + Ids[i]));
+			View.set(mgr, "TextureStage" + Ids[i], stage);
+			View.set(mgr, "LabelStage" + Ids[i], View.label(stage.transform, "LabelStage" + Ids[i]));
+			View.set(mgr, "TextureSumbnailStage" + Ids[i], View.blank("SumbnailStage" + Ids[i]));
 		}
-		for (int p = 0; p < Heroes.Length; p++)
+		for (int p = 0; p < View.Heroes.Length; p++)
 		{
-			string hero = Heroes[p];
-			set(mgr, "StageNameP0" + (p + 1), asset<StageNameAsset, StageNameData>(Places.Length, (d, i) => d.Name = hero + ": " + Places[i]));
+			string hero = View.Heroes[p];
+			View.set(mgr, "StageNameP0" + (p + 1), View.asset<StageNameAsset, StageNameData>(Places.Length, (d, i) => d.Name = hero + ": " + Places[i]));
 			for (int s = 0; s < Ids.Length; s++)
 			{
 				// ステージ1から5はサブステージ4つ、6とEXは1つ
 				string prefix = Places[s] + " " + (s == 0 ? "Ex" : s.ToString()) + "-";
-				set(mgr, "SubStageNameP0" + (p + 1) + "Stage" + Ids[s], asset<SubStageNameAsset, SubStageNameData>(s >= 1 && s <= 5 ? 4 : 1, (d, k) => d.Name = prefix + (k + 1)));
+				View.set(mgr, "SubStageNameP0" + (p + 1) + "Stage" + Ids[s], View.asset<SubStageNameAsset, SubStageNameData>(s >= 1 && s <= 5 ? 4 : 1, (d, k) => d.Name = prefix + (k + 1)));
 			}
 		}
 		mgr.LabelMeshi = View.label(mgr.transform, "LabelMeshi");
@@ -67,8 +66,8 @@ public static class StageSelectView
 		{
 			UITexture sub = View.texture(window.transform, "SubStage0" + k, mgr.TextureSubStageOpen);
 			View.tappable(sub.gameObject, target, "selectSubStage0" + k);
-			set(mgr, "TextureSubStage0" + k, sub);
-			set(mgr, "LabelSubStage0" + k, View.label(sub.transform, "LabelSubStage0" + k));
+			View.set(mgr, "TextureSubStage0" + k, sub);
+			View.set(mgr, "LabelSubStage0" + k, View.label(sub.transform, "LabelSubStage0" + k));
 		}
 		// 勲章（ラベルはテクスチャと一緒に隠れる）
 		mgr.TextureBadge = View.texture(window.transform, "Badge");
@@ -87,31 +86,7 @@ public static class StageSelectView
 		mgr.PopUp = popUp.AddComponent<UIRoot>();
 		View.fade(popUp, 0.3f, 0.0f, 1.0f, target, "turnOffPopDone", true);
 		mgr.LabelPopUpMessage = View.label(popUp.transform, "LabelPopUpMessage");
-		mgr.PopUpMessage = asset<PopUpAsset, PopUpData>(PopUps.Length, (d, i) => d.Message = PopUps[i]);
+		mgr.PopUpMessage = View.asset<PopUpAsset, PopUpData>(PopUps.Length, (d, i) => d.Message = PopUps[i]);
 		View.button(popUp.transform, "ClosePopUp", target, "turnOffPopUp");
-	}
-
-	/// <summary>
-	/// データアセット: 行をcountだけ作りfillで埋める
-	/// </summary>
-	private static A asset<A, D>(int count, System.Action<D, int> fill) where A : ScriptableObject, new() where D : new()
-	{
-		A a = ScriptableObject.CreateInstance<A>();
-		D[] rows = new D[count];
-		for (int i = 0; i < count; i++)
-		{
-			rows[i] = new D();
-			fill(rows[i], i);
-		}
-		typeof(A).GetField("Data").SetValue(a, rows);
-		return a;
-	}
-
-	/// <summary>
-	/// 番号つきのフィールドに名前で設定（エディタでの割り当ての代わり）
-	/// </summary>
-	private static void set(StageSelectManager mgr, string field, object value)
-	{
-		typeof(StageSelectManager).GetField(field).SetValue(mgr, value);
 	}
 }

@@ -5,7 +5,6 @@ using UnityEngine;
 /// </summary>
 public static class StageViews
 {
-	private static readonly string[] Heroes = { "Ren", "Aki", "Sora" };
 	private static GameObject LightPrefab;
 
 	/// <summary>
@@ -46,19 +45,19 @@ public static class StageViews
 		// 戦闘前はサブステージ1、3、4とステージ6、戦闘後はサブステージ4とステージ6
 		bool before = stageId == 6 || (stageId > 0 && subStageId != 2);
 		bool after = stageId == 6 || (stageId > 0 && subStageId == 4);
-		for (int p = 0; p < Heroes.Length; p++)
+		for (int p = 0; p < View.Heroes.Length; p++)
 		{
 			string n = "Player0" + (p + 1);
-			string hero = Heroes[p];
+			string hero = View.Heroes[p];
 			if (before)
 			{
-				set(mgr, "StoryBeforeBattle" + n, storyAsset(hero, hero, "Stage " + name + ". Here I am.", "Elder", "They are coming, " + hero + ". Be ready.", hero, "Let them come."));
-				set(mgr, "BGMBeforeBattle" + n, View.clip("BGMStory" + name));
+				View.set(mgr, "StoryBeforeBattle" + n, storyAsset(hero, hero, "Stage " + name + ". Here I am.", "Elder", "They are coming, " + hero + ". Be ready.", hero, "Let them come."));
+				View.set(mgr, "BGMBeforeBattle" + n, View.clip("BGMStory" + name));
 			}
 			if (after)
 			{
-				set(mgr, "StoryAfterBattle" + n, storyAsset(hero, "Elder", "Well fought, " + hero + ".", hero, "On to the next road."));
-				set(mgr, "BGMAfterBattle" + n, View.clip("BGMEpilogue" + name));
+				View.set(mgr, "StoryAfterBattle" + n, storyAsset(hero, "Elder", "Well fought, " + hero + ".", hero, "On to the next road."));
+				View.set(mgr, "BGMAfterBattle" + n, View.clip("BGMEpilogue" + name));
 			}
 		}
 		BattleViews.enemies(mgr, stageId, subStageId);
@@ -69,13 +68,12 @@ public static class StageViews
 	/// </summary>
 	private static StoryAsset storyAsset(string hero, params string[] lines)
 	{
-		StoryAsset asset = ScriptableObject.CreateInstance<StoryAsset>();
-		asset.Data = new StoryData[lines.Length / 2];
-		for (int i = 0; i < asset.Data.Length; i++)
-		{
-			asset.Data[i] = new StoryData { SpeakerName = lines[i * 2], Message = lines[i * 2 + 1], CharacterLeft = View.blank(hero), CharacterRight = View.blank("Elder") };
-		}
-		return asset;
+		return View.asset<StoryAsset, StoryData>(lines.Length / 2, (d, i) => {
+			d.SpeakerName = lines[i * 2];
+			d.Message = lines[i * 2 + 1];
+			d.CharacterLeft = View.blank(hero);
+			d.CharacterRight = View.blank("Elder");
+		});
 	}
 
 	private static GameObject lightPrefab()
@@ -105,13 +103,5 @@ public static class StageViews
 		mgr.DoneLabel = View.label(t, "LabelDone", "Tap to go on");
 		mgr.SkipLabel = View.label(t, "Skip", "Skip");
 		View.tappable(mgr.SkipLabel.gameObject, mgr.gameObject, "skip");
-	}
-
-	/// <summary>
-	/// 番号つきのフィールドに名前で設定（エディタでの割り当ての代わり）
-	/// </summary>
-	private static void set(StageManager mgr, string field, object value)
-	{
-		typeof(StageManager).GetField(field).SetValue(mgr, value);
 	}
 }

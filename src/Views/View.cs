@@ -7,6 +7,11 @@ using UnityEngine;
 public static class View
 {
 	/// <summary>
+	/// 主人公（プレイヤー1〜3）の名前
+	/// </summary>
+	public static readonly string[] Heroes = { "Ren", "Aki", "Sora" };
+
+	/// <summary>
 	/// オブジェクトを作成（親があれば子にする）
 	/// </summary>
 	public static GameObject obj(string name, Transform parent = null, string tag = null)
@@ -78,6 +83,30 @@ public static class View
 		tween.callWhenFinished = finished;
 		tween.enabled = playing;
 		return tween;
+	}
+
+	/// <summary>
+	/// データアセット: 行をcountだけ作りfillで埋める
+	/// </summary>
+	public static A asset<A, D>(int count, System.Action<D, int> fill) where A : ScriptableObject, new() where D : new()
+	{
+		A a = ScriptableObject.CreateInstance<A>();
+		D[] rows = new D[count];
+		for (int i = 0; i < count; i++)
+		{
+			rows[i] = new D();
+			fill(rows[i], i);
+		}
+		typeof(A).GetField("Data").SetValue(a, rows);
+		return a;
+	}
+
+	/// <summary>
+	/// 番号つきのフィールドに名前で設定（エディタでの割り当ての代わり）
+	/// </summary>
+	public static void set(Component target, string field, object value)
+	{
+		target.GetType().GetField(field).SetValue(target, value);
 	}
 
 	/// <summary>
