@@ -34,6 +34,11 @@ public class StageSelectTests : Play
 		tap("Cancel");
 		Engine.Wait(0.5f);
 		Assert.False(mgr.SubWindow.gameObject.activeSelf);
+		// A first try of sub-stage 1 starts with its story.
+		tap("Stage01");
+		Engine.Wait(0.5f);
+		tap("Start");
+		Assert.Equal(SceneManager.SCENE.STORY_BEFORE_BATTLE, find<SceneManager>().getScene());
 	}
 
 	[Fact]
@@ -81,6 +86,9 @@ public class StageSelectTests : Play
 		Assert.Equal(Color.white, mgr.TextureSubStage01.color);
 		Assert.Equal(Grey, mgr.TextureSubStage03.color);
 		Assert.Equal("Stage1-1", GameObject.FindGameObjectWithTag("SceneManager").GetComponent<SceneManager>().getStageName());
+		// A cleared sub-stage starts straight with the battle.
+		tap("Start");
+		Assert.Equal(SceneManager.SCENE.MAIN_GAME, find<SceneManager>().getScene());
 	}
 
 	[Fact]
