@@ -176,10 +176,8 @@ public static class BattleViews
 		mgr.CameraDeathTimeHeight = 10.0f;
 
 		// GUIカメラ（1単位が画面の1点、世界から離れた所）とHUD。トゥイーンは開始と結果で再生
-		GameObject gui = View.obj("GUICamera", root);
-		gui.transform.localPosition = new Vector3(0, 1000, 0);
-		mgr.CameraMainGUI = gui.AddComponent<Camera>();
-		mgr.CameraMainGUI.orthographic = true;
+		mgr.CameraMainGUI = View.guiCamera(root, "GUICamera", new Vector3(0, 1000, 0));
+		GameObject gui = mgr.CameraMainGUI.gameObject;
 		View.fade(gui, 0.5f, 0.0f, 1.0f);
 		Transform g = gui.transform;
 		mgr.PanelTopLeft = at(View.obj("PanelTopLeft", g).AddComponent<UIPanel>(), -330, 270);

@@ -38,11 +38,8 @@ public static class GalleryViews
 		mgr.LabelName = View.label(mgr.transform, "LabelName");
 		mgr.LabelMessage = View.label(mgr.transform, "LabelMessage");
 		// GUIカメラ: 正射影で1画面ポイントが1単位、ボタンは画面の位置に置く
-		GameObject camera = View.obj("CameraGUI", mgr.transform);
-		camera.layer = LayerMask.NameToLayer("GUI");
-		camera.transform.localPosition = new Vector3(0, 0, -10);
-		mgr.CameraMainGUI = camera.AddComponent<Camera>();
-		mgr.CameraMainGUI.orthographic = true;
+		mgr.CameraMainGUI = View.guiCamera(mgr.transform, "CameraGUI", new Vector3(0, 0, -10));
+		mgr.CameraMainGUI.gameObject.layer = LayerMask.NameToLayer("GUI");
 		guiButton(mgr, "Prev", "prev", 80, 320);
 		guiButton(mgr, "Next", "next", 880, 320);
 		guiButton(mgr, "Back", "back", 80, 580);

@@ -74,10 +74,7 @@ public static class ShopView
 		View.fade(mgr.GUIPopUp, 0.2f, 0.0f, 1.0f, target, "turnOffPopUpDone");
 		View.button(mgr.GUIPopUp.transform, "ClosePopUp", target, "turnOffPopUp");
 
-		GameObject guiCamera = View.obj("CameraMainGUI", ui);
-		guiCamera.transform.position = new Vector3(0, 0, -10);
-		mgr.CameraMainGUI = guiCamera.AddComponent<Camera>();
-		mgr.CameraMainGUI.orthographic = true;
+		mgr.CameraMainGUI = View.guiCamera(ui, "CameraMainGUI", new Vector3(0, 0, -10));
 	}
 
 	/// <summary>

@@ -71,6 +71,18 @@ public static class View
 	}
 
 	/// <summary>
+	/// GUIカメラ（正投影: 1単位が画面の1点）。画面の点がGUIに当たるかをこのカメラからの光線で調べる
+	/// </summary>
+	public static Camera guiCamera(Transform parent, string name, Vector3 localPosition)
+	{
+		GameObject go = obj(name, parent);
+		go.transform.localPosition = localPosition;
+		Camera camera = go.AddComponent<Camera>();
+		camera.orthographic = true;
+		return camera;
+	}
+
+	/// <summary>
 	/// フェードのトゥイーン（終了時にreceiverへfinishedを送る）
 	/// </summary>
 	public static TweenAlpha fade(GameObject go, float duration, float from, float to, GameObject receiver = null, string finished = null, bool playing = false)
