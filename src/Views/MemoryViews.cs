@@ -65,11 +65,15 @@ public static class MemoryViews
 	}
 
 	/// <summary>
-	/// クレジット: 流れ終わるとcreditDone、スキップはchangeNextScene
+	/// クレジット: BGMCreditをループ再生、流れ終わるとcreditDone、スキップはchangeNextScene
 	/// </summary>
 	public static void credit()
 	{
 		CreditManager mgr = View.root<CreditManager>("Credit");
+		AudioSource music = mgr.gameObject.AddComponent<AudioSource>();
+		music.clip = MenuViews.sceneManagerPrefab().GetComponent<SceneManager>().BGMCredit;
+		music.loop = true;
+		music.playOnAwake = true;
 		mgr.TextureSkip = View.texture(mgr.transform, "Skip");
 		View.tappable(mgr.TextureSkip.gameObject, mgr.gameObject, "changeNextScene");
 		GameObject roll = View.obj("CreditRoll", mgr.transform);

@@ -47,12 +47,13 @@ public static class View
 	}
 
 	/// <summary>
-	/// タップできるボタン: GUIレイヤーのコライダーとUIButtonMessage
+	/// タップできるボタン: GUIレイヤーのコライダーとUIButtonMessage、クリック音のUIPlaySound
 	/// </summary>
 	public static GameObject button(Transform parent, string name, GameObject target, string function, UIButtonMessage.Trigger trigger = UIButtonMessage.Trigger.OnClick)
 	{
 		GameObject go = obj(name, parent);
 		tappable(go, target, function, trigger);
+		go.AddComponent<UIPlaySound>().audioClip = clip("Click");
 		return go;
 	}
 

@@ -33,7 +33,7 @@ public class UIPlaySound : MonoBehaviour
 
 	void OnClick()
 	{
-		if (enabled && audioClip != null && volume > 0.0f) Engine.Show("sound: " + audioClip.name);
+		if (enabled && audioClip != null) Engine.Show("sound: " + audioClip.name + (volume > 0.0f ? "" : " (muted)"));
 	}
 }
 

@@ -35,7 +35,7 @@ namespace UnityEngine
 
 		public void PlayOneShot(AudioClip oneShot, float volumeScale = 1.0f)
 		{
-			Engine.Show("sound: " + (oneShot == null ? "(none)" : oneShot.name) + (mute ? " (muted)" : ""));
+			Engine.Show("sound: " + (oneShot == null ? "(none)" : oneShot.name) + (mute || volume * volumeScale <= 0.0f ? " (muted)" : ""));
 		}
 
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1.0f)

@@ -298,21 +298,14 @@ namespace UnityEngine
 		#endregion
 
 		#region frame
-		/// <summary>Runs one frame: Start, Update, coroutines, the engine's own components, LateUpdate, then destruction and loads.</summary>
+		/// <summary>Runs one frame: Start, Update, coroutines, the engine's own components, Start of the new ones, physics, LateUpdate, then destruction and loads.</summary>
 		public static void Tick()
 		{
 			Time.frameCount++;
 			Time.deltaTime = FrameStep * Time.timeScale;
 			Time.time += Time.deltaTime;
 			List<MonoBehaviour> behaviours = activeBehaviours();
-			foreach (MonoBehaviour mb in behaviours)
-			{
-				if (!mb.started && runnable(mb))
-				{
-					mb.started = true;
-					call(mb, "Start");
-				}
-			}
+			start(behaviours);
 			foreach (MonoBehaviour mb in behaviours) if (mb.started && runnable(mb)) call(mb, "Update");
 			foreach (MonoBehaviour mb in behaviours)
 			{
@@ -332,6 +325,8 @@ namespace UnityEngine
 					if (!c.destroyed && !(c is MonoBehaviour) && (!(c is Behaviour b) || b.enabled)) c.engineStep();
 				}
 			}
+			// As the engine does, a behaviour made in this frame starts before its object's first physics step.
+			start(activeBehaviours());
 			Physics.step();
 			foreach (MonoBehaviour mb in behaviours) if (mb.started && runnable(mb)) call(mb, "LateUpdate");
 			foreach (KeyValuePair<Object, float> d in doomed.ToList())
@@ -355,6 +350,18 @@ namespace UnityEngine
 		{
 			int frames = Math.Max(1, (int)Math.Round(seconds / FrameStep));
 			for (int i = 0; i < frames; i++) Tick();
+		}
+
+		private static void start(List<MonoBehaviour> behaviours)
+		{
+			foreach (MonoBehaviour mb in behaviours)
+			{
+				if (!mb.started && runnable(mb))
+				{
+					mb.started = true;
+					call(mb, "Start");
+				}
+			}
 		}
 
 		private static bool runnable(MonoBehaviour mb) { return !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy; }

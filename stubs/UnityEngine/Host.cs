@@ -1,6 +1,6 @@
 // Stand-in for the phone's screen and fingers: the console host. It reads one command a line and
-// prints the screen after each: the loaded scenes, each active label, each object that a tap would
-// reach, what audio plays and what a stand-in shows.
+// prints the screen after each: the loaded scenes, each active label, each active texture's width,
+// each object that a tap would reach, what audio plays and what a stand-in shows.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -69,9 +69,9 @@ namespace UnityEngine
 					Engine.Tick();
 					return null;
 				case "objects":
-					foreach (GameObject go in Engine.Objects().Where(o => o.activeInHierarchy && o.GetComponent<Collider>() != null))
+					foreach (GameObject go in Engine.Objects().Where(o => o.activeInHierarchy && (o.GetComponent<Collider>() != null || o.GetComponent<Animator>() != null)))
 					{
-						Engine.Show("object: " + go.name + " [" + go.tag + "] at " + go.transform.position);
+						Engine.Show("object: " + go.name + " [" + go.tag + "] at " + go.transform.position + ", turned " + go.transform.eulerAngles.y.ToString("0", CultureInfo.InvariantCulture));
 					}
 					return null;
 				case "show":
@@ -116,13 +116,15 @@ namespace UnityEngine
 					if (label.enabled && !string.IsNullOrEmpty(label.text)) s.AppendLine("  " + go.name + ": " + label.text.Replace("\n", " / "));
 				}
 			}
+			List<string> textures = shown.SelectMany(go => go.components.OfType<UITexture>()).Where(t => t.enabled).Select(t => t.name + " " + t.width).ToList();
+			if (textures.Count > 0) s.AppendLine("  textures: " + string.Join(", ", textures));
 			List<string> buttons = shown.Where(isTappable).Select(go => go.name).ToList();
 			if (buttons.Count > 0) s.AppendLine("  buttons: " + string.Join(", ", buttons));
 			foreach (GameObject go in shown)
 			{
 				foreach (AudioSource a in go.components.OfType<AudioSource>())
 				{
-					if (a.isPlaying) s.AppendLine("  music: " + a.clip.name + (a.loop ? " (loop)" : "") + (a.mute ? " (muted)" : ""));
+					if (a.isPlaying) s.AppendLine("  music: " + a.clip.name + (a.loop ? " (loop)" : "") + (a.mute || a.volume <= 0.0f ? " (muted)" : ""));
 				}
 			}
 			foreach (string line in Engine.Shown) s.AppendLine("  " + line);
