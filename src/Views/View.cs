@@ -78,7 +78,6 @@ public static class View
 		GameObject go = obj(name, parent);
 		go.transform.localPosition = localPosition;
 		Camera camera = go.AddComponent<Camera>();
-		camera.orthographic = true;
 		return camera;
 	}
 

@@ -44,17 +44,14 @@ public class UIPlaySound : MonoBehaviour
 public class UITweener : MonoBehaviour
 {
 	public float duration = 1.0f;
-	public float delay;
 	public GameObject eventReceiver;
 	public string callWhenFinished;
 	private float factor;
-	private float delayLeft;
 	private Direction direction = Direction.Forward;
 
 	public void Play(bool forward = true)
 	{
 		direction = forward ? Direction.Forward : Direction.Reverse;
-		delayLeft = delay;
 		enabled = true;
 	}
 
@@ -70,11 +67,6 @@ public class UITweener : MonoBehaviour
 
 	void Update()
 	{
-		if (delayLeft > 0.0f)
-		{
-			delayLeft -= Time.deltaTime;
-			return;
-		}
 		float step = duration > 0.0f ? Time.deltaTime / duration : 1.0f;
 		factor = Mathf.Clamp01(factor + step * (int)direction);
 		onUpdate(factor);
@@ -120,7 +112,7 @@ public class TweenPosition : UITweener
 /// <summary>Sends functionName to target (its own object when none) on a click, or on a press or release where trigger says so.</summary>
 public class UIButtonMessage : MonoBehaviour
 {
-	public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease, OnDoubleClick }
+	public enum Trigger { OnClick, OnPress, OnRelease }
 
 	public GameObject target;
 	public string functionName;

@@ -26,7 +26,7 @@ namespace UnityEngine
 		public object parameter;
 	}
 
-	public enum AnimatorConditionMode { If, IfNot, Greater, Less, Equals, NotEqual }
+	public enum AnimatorConditionMode { If, IfNot, Equals }
 
 	public class AnimatorCondition
 	{
@@ -54,8 +54,6 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		internal string stateName;
-		public float length;
-		public float normalizedTime;
 		public bool IsName(string name) { return stateName == name; }
 	}
 
@@ -89,8 +87,6 @@ namespace UnityEngine
 			return new AnimatorStateInfo
 			{
 				stateName = s == null ? null : s.name,
-				length = s == null ? 0.0f : s.length,
-				normalizedTime = s == null || s.length <= 0.0f ? 0.0f : stateTime / s.length,
 			};
 		}
 
@@ -115,10 +111,7 @@ namespace UnityEngine
 			{
 				case AnimatorConditionMode.If: return v != 0.0f;
 				case AnimatorConditionMode.IfNot: return v == 0.0f;
-				case AnimatorConditionMode.Greater: return v > c.threshold;
-				case AnimatorConditionMode.Less: return v < c.threshold;
-				case AnimatorConditionMode.Equals: return v == c.threshold;
-				default: return v != c.threshold;
+				default: return v == c.threshold;
 			}
 		}
 

@@ -7,7 +7,6 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public AudioClip(string name) { this.name = name; }
-		public AudioClip() { }
 	}
 
 	public class AudioSource : Behaviour

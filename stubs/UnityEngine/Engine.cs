@@ -429,7 +429,6 @@ namespace UnityEngine
 	public class AsyncOperation
 	{
 		public bool isDone;
-		public float progress { get { return isDone ? 1.0f : 0.0f; } }
 	}
 
 	public class WaitForSeconds
@@ -438,7 +437,7 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android }
+	public enum RuntimePlatform { IPhonePlayer, Android }
 
 	public static class Application
 	{
@@ -515,7 +514,6 @@ namespace UnityEngine
 	public class Texture : Object
 	{
 		public Texture(string name) { this.name = name; }
-		public Texture() { }
 	}
 
 }

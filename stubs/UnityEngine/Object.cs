@@ -11,9 +11,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)]
 	public class SerializeField : Attribute { }
 
-	[AttributeUsage(AttributeTargets.Field)]
-	public class HideInInspector : Attribute { }
-
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public class Object
@@ -90,8 +87,6 @@ namespace UnityEngine
 		public int layer;
 		public readonly Transform transform;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -118,9 +113,6 @@ namespace UnityEngine
 		}
 
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -173,10 +165,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-		public bool CompareTag(string value) { return tag == value; }
-
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			return FindGameObjectsWithTag(tag).FirstOrDefault();
@@ -185,11 +173,6 @@ namespace UnityEngine
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return Engine.liveObjects().Where(go => go.tag == tag && go.activeInHierarchy).ToArray();
-		}
-
-		public static GameObject Find(string name)
-		{
-			return Engine.liveObjects().FirstOrDefault(go => go.name == name && go.activeInHierarchy);
 		}
 	}
 
@@ -206,12 +189,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return owner.transform; } }
 
-		public string tag
-		{
-			get { return owner.tag; }
-			set { owner.tag = value; }
-		}
-
 		public new string name
 		{
 			get { return owner.name; }
@@ -224,16 +201,7 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public T GetComponentInChildren<T>() where T : class { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class { return owner.GetComponentsInChildren<T>(includeInactive); }
-
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			owner.SendMessage(methodName, value, options);
-		}
-
-		public bool CompareTag(string value) { return owner.tag == value; }
 
 		/// <summary>The engine's own start of this component, where it isn't a script.</summary>
 		internal virtual void engineAwake() { }
@@ -279,7 +247,7 @@ namespace UnityEngine
 		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public sealed class Transform : Component, IEnumerable
+	public sealed class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		private Transform parentTransform;
@@ -324,8 +292,6 @@ namespace UnityEngine
 			foreach (Transform child in children) if (child.gameObject.name == childName) return child;
 			return null;
 		}
-
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		public Vector3 position
 		{
@@ -379,16 +345,10 @@ namespace UnityEngine
 
 		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-
-		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
-
 		public void LookAt(Vector3 worldPosition)
 		{
 			Vector3 direction = worldPosition - position;
 			if (direction.sqrMagnitude > 0.0f) rotation = Quaternion.LookRotation(direction);
 		}
-
-		public void LookAt(Transform target) { LookAt(target.position); }
 	}
 }

@@ -31,11 +31,7 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
-
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
 	public class Rigidbody : Component
 	{
@@ -47,16 +43,10 @@ namespace UnityEngine
 		/// <summary>Unity applies a force over one physics step.</summary>
 		private const float PhysicsStep = 0.02f;
 
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+		public void AddForce(Vector3 force)
 		{
 			if (isKinematic) return;
-			switch (mode)
-			{
-				case ForceMode.Impulse: velocity += force; break;
-				case ForceMode.VelocityChange: velocity += force; break;
-				case ForceMode.Acceleration: velocity += force * Time.deltaTime; break;
-				default: velocity += force * PhysicsStep; break;
-			}
+			velocity += force * PhysicsStep;
 		}
 
 		internal override void engineStep()
@@ -87,7 +77,6 @@ namespace UnityEngine
 		public Collider collider;
 		public Vector3 point;
 		public float distance;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
 	public struct LayerMask
@@ -170,17 +159,11 @@ namespace UnityEngine
 		{
 			return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
 		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = -1)
-		{
-			return Raycast(new Ray(origin, direction), out RaycastHit hit, maxDistance, layerMask);
-		}
 	}
 
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60.0f;
-		public bool orthographic;
 
 		public static Camera main
 		{

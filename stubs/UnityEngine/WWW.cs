@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's WWW: it reads a file:// address, taking half a second of play
-// with its progress rising, and gives the bytes or an error. No network is reached.
+// with its progress rising, and gives an error where it can't. No network is reached.
 using System;
 using System.IO;
 
@@ -13,7 +13,6 @@ namespace UnityEngine
 		public readonly string url;
 		private readonly float startTime;
 		private bool finished;
-		private byte[] data;
 		private string failure;
 
 		public WWW(string url)
@@ -36,7 +35,6 @@ namespace UnityEngine
 		}
 
 		public string error { get { return isDone ? failure : null; } }
-		public byte[] bytes { get { return isDone ? data : null; } }
 
 		private void finish()
 		{
@@ -46,7 +44,7 @@ namespace UnityEngine
 				failure = "No network here: " + url;
 				return;
 			}
-			try { data = File.ReadAllBytes(url.Substring("file://".Length)); }
+			try { File.ReadAllBytes(url.Substring("file://".Length)); }
 			catch (Exception e) { failure = e.Message; }
 		}
 	}
