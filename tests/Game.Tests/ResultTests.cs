@@ -88,7 +88,6 @@ public class ResultTests : Play
 	[Fact]
 	public void RetryStartsTheSameStageWithoutItsStory()
 	{
-		Engine.RegisterScene("Stage2-3", () => View.obj("Stage2-3"));
 		SceneManager mgr = showResult(Bonus.OPTIONAL_BONUS_ID_NO_BONUS);
 		Engine.Wait(1.0f);
 		Assert.True(mgr.isTransitionDone());
@@ -100,6 +99,6 @@ public class ResultTests : Play
 		Assert.Equal(SceneManager.SCENE.MAIN_GAME, mgr.getScene());
 		Assert.Equal("Stage2-3", mgr.getStageName());
 		Engine.Wait(2.0f);
-		Assert.Equal(new[] { "Stage2-3" }, Engine.LoadedScenes);
+		Assert.Equal(new[] { "Stage2-3", "MainGame" }, Engine.LoadedScenes);
 	}
 }
