@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Starts a stage as StageSelectManager.startGame does: a first try of a sub-stage other than 2
-/// goes through the story before the battle, anything else straight to the battle.
+/// Starts a stage as a player does: through character select to stage select, where the stage and
+/// sub-stage buttons' handlers pick it and Start runs the game's own startGame.
 /// </summary>
 public abstract class StagePlay : Play
 {
@@ -11,11 +11,15 @@ public abstract class StagePlay : Play
 	protected void startStage(int player, int stage, int subStage)
 	{
 		Mgr = startAtTitle();
-		Mgr.setPlayer((SceneManager.PLAYER)(player - 1));
-		Mgr.setStage(stage, subStage);
-		SaveDataManager save = SaveDataManager.getInstance();
-		bool story = stage != 0 && subStage != 2 && save.getDataAsInt(save.getKeyIsClearStage(player, stage, subStage)) == 0;
-		Mgr.changeScene(story ? SceneManager.SCENE.STORY_BEFORE_BATTLE : SceneManager.SCENE.MAIN_GAME);
+		tap("Start");
+		Engine.Wait(2.0f);
+		tap("Player" + player);
+		Engine.Wait(2.0f);
+		StageSelectManager select = find<StageSelectManager>();
+		select.SendMessage(stage == 0 ? "selectStageEx" : "selectStage0" + stage);
+		select.SendMessage("selectSubStage0" + subStage);
+		Engine.Wait(0.5f);
+		tap("Start");
 		Engine.Wait(1.5f);
 	}
 
