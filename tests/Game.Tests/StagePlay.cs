@@ -10,6 +10,13 @@ public abstract class StagePlay : Play
 
 	protected void startStage(int player, int stage, int subStage)
 	{
+		selectStage(player, stage, subStage);
+		Engine.Wait(1.5f);
+	}
+
+	/// <summary>Picks the stage in stage select and taps Start; its scenes load in the frames after.</summary>
+	protected void selectStage(int player, int stage, int subStage)
+	{
 		Mgr = startAtTitle();
 		tap("Start");
 		Engine.Wait(2.0f);
@@ -20,7 +27,6 @@ public abstract class StagePlay : Play
 		select.SendMessage("selectSubStage0" + subStage);
 		Engine.Wait(0.5f);
 		tap("Start");
-		Engine.Wait(1.5f);
 	}
 
 	protected static bool exists(string tag) { return GameObject.FindGameObjectWithTag(tag) != null; }
