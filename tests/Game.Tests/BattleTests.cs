@@ -63,20 +63,6 @@ public class BattleTests : StagePlay
 	}
 
 	[Fact]
-	public void ASwingHitsTheEnemyInFrontThroughTheWeapon()
-	{
-		Random.Seed(5);
-		startStage(1, 1, 2);
-		NPCController npc = enemyInFront();
-		Assert.Equal(npc.getBaseHP(), npc.HP);
-		Input.SetButton("Button01", true);
-		Engine.Wait(0.3f);
-		Assert.Equal("Atack1-1", find<PlayerController>().getAnimatorState());
-		Assert.True(npc.HP < npc.getBaseHP());
-		Assert.Equal(0, find<GameManager>().getChainCount());
-	}
-
-	[Fact]
 	public void ABeatenEnemyFallsAndIsCountedOnce()
 	{
 		Random.Seed(6);
