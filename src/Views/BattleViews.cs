@@ -237,12 +237,16 @@ public static class BattleViews
 		mgr.LabelJiseiMessage2 = View.label(mgr.Jisei.transform, "LabelJisei2");
 		mgr.LabelJiseiMessage3 = View.label(mgr.Jisei.transform, "LabelJisei3");
 		mgr.Jisei.SetActive(false);
-		mgr.TargetJisei = ScriptableObject.CreateInstance<JiseiAsset>();
-		mgr.TargetJisei.Data = new[] {
-			new JiseiData { Message1 = "The last leaf falls", Message2 = "the wind does not wait", Message3 = "nor do I" },
-			new JiseiData { Message1 = "Snow on my blade", Message2 = "melts before the spring", Message3 = "so goes the road" },
-			new JiseiData { Message1 = "A moon in the river", Message2 = "I reach and it breaks", Message3 = "and still it shines" },
+		string[] jisei = {
+			"The last leaf falls", "the wind does not wait", "nor do I",
+			"Snow on my blade", "melts before the spring", "so goes the road",
+			"A moon in the river", "I reach and it breaks", "and still it shines",
 		};
+		mgr.TargetJisei = View.asset<JiseiAsset, JiseiData>(jisei.Length / 3, (d, i) => {
+			d.Message1 = jisei[i * 3];
+			d.Message2 = jisei[i * 3 + 1];
+			d.Message3 = jisei[i * 3 + 2];
+		});
 		// 始まりの暗幕（フェードが終わるとremoveBlind）
 		mgr.ObjBlind = View.texture(root, "Blind").gameObject;
 		View.fade(mgr.ObjBlind, 1.0f, 1.0f, 0.0f, target, "removeBlind", true);

@@ -26,12 +26,13 @@ public static class GalleryViews
 	public static void gallery()
 	{
 		GalleryManager mgr = View.root<GalleryManager>("Gallery");
-		mgr.Gallery = ScriptableObject.CreateInstance<GalleryAsset>();
-		mgr.Gallery.Data = new GalleryData[Entries.GetLength(0)];
+		mgr.Gallery = View.asset<GalleryAsset, GalleryData>(Entries.GetLength(0), (d, i) => {
+			d.Name = Entries[i, 0];
+			d.Message = Entries[i, 1];
+		});
 		mgr.Characters = new GameObject[Entries.GetLength(0)];
 		RuntimeAnimatorController arrive = arriveController();
 		for (int i = 0; i < Entries.GetLength(0); i++) {
-			mgr.Gallery.Data[i] = new GalleryData { Name = Entries[i, 0], Message = Entries[i, 1] };
 			mgr.Characters[i] = model("GalleryModel" + (i + 1), arrive);
 		}
 		mgr.CharacterDisplay = View.obj("CharacterDisplay", mgr.transform);

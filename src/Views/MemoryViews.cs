@@ -50,12 +50,10 @@ public static class MemoryViews
 	{
 		string[] messages = { "Tap a button to attack.", "Swipe to move and dodge.", "Spend coins in the shop on new weapons." };
 		HelpManager mgr = View.root<HelpManager>("Help");
-		mgr.HelpMessage = ScriptableObject.CreateInstance<HelpAsset>();
-		mgr.HelpMessage.Data = new HelpData[messages.Length];
+		mgr.HelpMessage = View.asset<HelpAsset, HelpData>(messages.Length, (d, i) => d.Message = messages[i]);
 		mgr.Pages = new GameObject[messages.Length];
 		for (int i = 0; i < messages.Length; i++)
 		{
-			mgr.HelpMessage.Data[i] = new HelpData { Message = messages[i] };
 			mgr.Pages[i] = View.label(mgr.transform, "Page" + (i + 1)).gameObject;
 		}
 		mgr.LabelPage = View.label(mgr.transform, "LabelPage");

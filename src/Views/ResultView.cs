@@ -50,8 +50,6 @@ public static class ResultView
 			"No Damage", "No Guard", "100 Chain", "Quick Clear", "Long Haul",
 			"First Strike", "Special Finish", "Boss Special Finish", "Boss No Guard", "No Bonus",
 		};
-		OptionalBonusNameAsset asset = ScriptableObject.CreateInstance<OptionalBonusNameAsset>();
-		asset.Data = System.Array.ConvertAll(names, n => new OptionalBonusNameData { Name = n });
-		return asset;
+		return View.asset<OptionalBonusNameAsset, OptionalBonusNameData>(names.Length, (d, i) => d.Name = names[i]);
 	}
 }

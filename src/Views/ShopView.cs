@@ -18,19 +18,17 @@ public static class ShopView
 		mgr.ShopWeapon01 = weapons("A");
 		mgr.ShopWeapon02 = weapons("B");
 		mgr.ShopWeapon03 = weapons("C");
-		mgr.ShopItem = ScriptableObject.CreateInstance<ShopItemAsset>();
-		mgr.ShopItem.Data = new[] {
-			new ShopItemData { Name = "Meshi", Description = "Refills HP in battle. Up to 3." },
-			new ShopItemData { Name = "Sake", Description = "Refills MP in battle. Up to 3." },
-			new ShopItemData { Name = "Magnet", Description = "Coins fly to you." },
+		string[] items = {
+			"Meshi", "Refills HP in battle. Up to 3.",
+			"Sake", "Refills MP in battle. Up to 3.",
+			"Magnet", "Coins fly to you.",
 		};
-		mgr.ShopMessage = ScriptableObject.CreateInstance<ShopMessageAsset>();
-		mgr.ShopMessage.Data = new[] {
-			new ShopMessageData { Message = "Not enough coins." },
-			new ShopMessageData { Message = "You already have it." },
-			new ShopMessageData { Message = "You can't buy any more." },
-			new ShopMessageData { Message = "That can't be done." },
-		};
+		mgr.ShopItem = View.asset<ShopItemAsset, ShopItemData>(items.Length / 2, (d, i) => {
+			d.Name = items[i * 2];
+			d.Description = items[i * 2 + 1];
+		});
+		string[] messages = { "Not enough coins.", "You already have it.", "You can't buy any more.", "That can't be done." };
+		mgr.ShopMessage = View.asset<ShopMessageAsset, ShopMessageData>(messages.Length, (d, i) => d.Message = messages[i]);
 		mgr.ShopItemMeshi = item("ShopItemMeshi", ui, Item.ITEM_TYPE.HP, 100);
 		mgr.ShopItemSake = item("ShopItemSake", ui, Item.ITEM_TYPE.MP, 200);
 		mgr.ShopItemMagnet = item("ShopItemMagnet", ui, Item.ITEM_TYPE.COIN, 1000);
