@@ -9,9 +9,9 @@ public static class GalleryViews
 	/// ギャラリー: 主人公3人、ステージ1〜5のボス、最後のボスの順（3番以降はクリアで開く）
 	/// </summary>
 	private static readonly string[,] Entries = {
-		{ "Ren", "A swordswoman who never leaves a friend behind." },
-		{ "Aki", "A quiet mage who reads the wind." },
-		{ "Sora", "A spearman with a loud laugh and a louder stomach." },
+		{ View.Heroes[0], "A swordswoman who never leaves a friend behind." },
+		{ View.Heroes[1], "A quiet mage who reads the wind." },
+		{ View.Heroes[2], "A spearman with a loud laugh and a louder stomach." },
 		{ "Stone Knight", "Guards the old road. Slow, but very hard." },
 		{ "Marsh Witch", "Sings in the fog to lead travelers astray." },
 		{ "Sky Serpent", "Coils around the tallest tower in the land." },
