@@ -44,7 +44,7 @@ public static class ResultView
 	/// <summary>
 	/// おまけボーナス名（GameResult.OPTIONAL_BONUS_IDの順）
 	/// </summary>
-	public static OptionalBonusNameAsset bonusNames()
+	private static OptionalBonusNameAsset bonusNames()
 	{
 		string[] names = {
 			"No Damage", "No Guard", "100 Chain", "Quick Clear", "Long Haul",
