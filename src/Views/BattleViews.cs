@@ -31,7 +31,8 @@ public static class BattleViews
 	private static GameObject hero(int player, int weapon)
 	{
 		float[] hp = { 120, 90, 150 }, power = { 10, 8, 13 }, run = { 4, 5, 3 };
-		GameObject go = character(View.Heroes[player - 1], "Player", 0.5f, 1.2f, out WeaponTrail trail);
+		WeaponTrail trail;
+		GameObject go = character(View.Heroes[player - 1], "Player", 0.5f, 1.2f, out trail);
 		PlayerController pc = go.AddComponent<PlayerController>();
 		pc.HP = hp[player - 1] + weapon * 10;
 		pc.MP = 100 + weapon * 10;
@@ -46,7 +47,7 @@ public static class BattleViews
 		pc.SoundAtack = View.clip("Swing");
 		pc.SoundDamage = View.clip("Hit");
 		go.transform.Find("Weapon").name = WeaponNames[weapon];
-		go.AddComponent<Animator>().runtimeAnimatorController = controller(run[player - 1], (1, 4, 0.5f, "atackStart", "atackEnd"), (2, 1, 1.2f, "atackStartSp", "atackEndSp"));
+		go.AddComponent<Animator>().runtimeAnimatorController = controller(run[player - 1], new Atack(1, 4, 0.5f, "atackStart", "atackEnd"), new Atack(2, 1, 1.2f, "atackStartSp", "atackEndSp"));
 		return go;
 	}
 
@@ -80,9 +81,11 @@ public static class BattleViews
 	/// </summary>
 	private static GameObject enemy(string name, float hp, float power, float zone, int[] near, int[] far, bool isBoss = false)
 	{
-		if (Prefabs.TryGetValue(name, out GameObject found)) return found;
+		GameObject found;
+		if (Prefabs.TryGetValue(name, out found)) return found;
 		return Prefabs[name] = Engine.Prefab(() => {
-			GameObject go = character(name, "Enemy", isBoss ? 0.6f : 0.2f, isBoss ? 1.5f : 1.0f, out WeaponTrail trail);
+			WeaponTrail trail;
+			GameObject go = character(name, "Enemy", isBoss ? 0.6f : 0.2f, isBoss ? 1.5f : 1.0f, out trail);
 			NavMeshAgent agent = go.AddComponent<NavMeshAgent>();
 			agent.speed = 3.0f;
 			agent.stoppingDistance = zone > 5.0f ? 5.0f : 1.5f;
@@ -106,7 +109,7 @@ public static class BattleViews
 			// ボスは置かれた所（プレイヤーの向こう）に現れる
 			if (isBoss) go.transform.position = new Vector3(0, 0, 12);
 			if (isBoss) npc.FoodDropRate = npc.SakeDropRate = 0.5f;
-			go.AddComponent<Animator>().runtimeAnimatorController = controller(0, (1, 4, 0.8f, "atackStart", "atackEnd"), (2, 1, 1.0f, "atackStart", "atackEnd"), (3, 1, 1.0f, "gunShot", null), (4, 1, 1.2f, "atackStart", "atackEnd"));
+			go.AddComponent<Animator>().runtimeAnimatorController = controller(0, new Atack(1, 4, 0.8f, "atackStart", "atackEnd"), new Atack(2, 1, 1.0f, "atackStart", "atackEnd"), new Atack(3, 1, 1.0f, "gunShot", null), new Atack(4, 1, 1.2f, "atackStart", "atackEnd"));
 			return go;
 		});
 	}
@@ -129,7 +132,8 @@ public static class BattleViews
 	/// </summary>
 	private static GameObject item(string name, Item.ITEM_TYPE type, float point)
 	{
-		if (Prefabs.TryGetValue(name, out GameObject found)) return found;
+		GameObject found;
+		if (Prefabs.TryGetValue(name, out found)) return found;
 		return Prefabs[name] = Engine.Prefab(() => {
 			GameObject go = View.obj(name, null, "Item");
 			go.layer = LayerMask.NameToLayer("Item");
@@ -290,7 +294,7 @@ public static class BattleViews
 	/// アニメーターのコントローラー: 登場（Arriveで待機へ）、待機、走り（ルートモーションの速さ）、攻撃の種類ごとの段
 	/// （1番はAtackChainでつながる）、防御、被ダメージ、死亡、ゲームオーバー。生きている間の割り込みを先に見る
 	/// </summary>
-	private static RuntimeAnimatorController controller(float runSpeed, params (int type, int steps, float length, string start, string end)[] atacks)
+	private static RuntimeAnimatorController controller(float runSpeed, params Atack[] atacks)
 	{
 		RuntimeAnimatorController c = new RuntimeAnimatorController();
 		state(c, "Arrival", 0.5f);
@@ -300,36 +304,36 @@ public static class BattleViews
 		state(c, "Damage", 0.5f);
 		state(c, "Death", 1.0f);
 		state(c, "GameOver", 1.0f).loop = true;
-		foreach (var a in atacks)
+		foreach (Atack a in atacks)
 		{
-			for (int k = 1; k <= a.steps; k++)
+			for (int k = 1; k <= a.Steps; k++)
 			{
-				AnimatorState s = state(c, "Atack" + a.type + "-" + k, a.length);
-				s.events.Add(new AnimationEvent { time = a.length * 0.25f, functionName = a.start, parameter = 0 });
-				if (a.end != null) s.events.Add(new AnimationEvent { time = a.length * 0.7f, functionName = a.end, parameter = -1 });
+				AnimatorState s = state(c, "Atack" + a.Type + "-" + k, a.Length);
+				s.events.Add(new AnimationEvent { time = a.Length * 0.25f, functionName = a.Start, parameter = 0 });
+				if (a.End != null) s.events.Add(new AnimationEvent { time = a.Length * 0.7f, functionName = a.End, parameter = -1 });
 			}
 		}
 		foreach (AnimatorState s in c.states.ToArray())
 		{
 			if (s.name == "Arrival" || s.name == "Death" || s.name == "GameOver") continue;
-			go(c, s.name, "Death", false, ("Arrive", AnimatorConditionMode.IfNot, 0));
-			go(c, s.name, "Damage", false, ("Damage", AnimatorConditionMode.If, 0));
-			go(c, s.name, "Defence", false, ("Defence", AnimatorConditionMode.If, 0), ("IsInDamage", AnimatorConditionMode.IfNot, 0));
+			transition(c, s.name, "Death", false, when("Arrive", AnimatorConditionMode.IfNot));
+			transition(c, s.name, "Damage", false, when("Damage", AnimatorConditionMode.If));
+			transition(c, s.name, "Defence", false, when("Defence", AnimatorConditionMode.If), when("IsInDamage", AnimatorConditionMode.IfNot));
 		}
-		go(c, "Arrival", "Idle", false, ("Arrive", AnimatorConditionMode.If, 0));
-		go(c, "Idle", "Run", false, ("Run", AnimatorConditionMode.If, 0));
-		go(c, "Run", "Idle", false, ("Run", AnimatorConditionMode.IfNot, 0));
-		go(c, "Defence", "Idle", false, ("Defence", AnimatorConditionMode.IfNot, 0));
-		go(c, "Damage", "Idle", true);
-		go(c, "Death", "GameOver", true);
-		foreach (var a in atacks)
+		transition(c, "Arrival", "Idle", false, when("Arrive", AnimatorConditionMode.If));
+		transition(c, "Idle", "Run", false, when("Run", AnimatorConditionMode.If));
+		transition(c, "Run", "Idle", false, when("Run", AnimatorConditionMode.IfNot));
+		transition(c, "Defence", "Idle", false, when("Defence", AnimatorConditionMode.IfNot));
+		transition(c, "Damage", "Idle", true);
+		transition(c, "Death", "GameOver", true);
+		foreach (Atack a in atacks)
 		{
-			foreach (string from in new[] { "Idle", "Run" }) go(c, from, "Atack" + a.type + "-1", false, ("Atack", AnimatorConditionMode.If, 0), ("AtackType", AnimatorConditionMode.Equals, a.type));
-			for (int k = 1; k <= a.steps; k++)
+			foreach (string from in new[] { "Idle", "Run" }) transition(c, from, "Atack" + a.Type + "-1", false, when("Atack", AnimatorConditionMode.If), when("AtackType", AnimatorConditionMode.Equals, a.Type));
+			for (int k = 1; k <= a.Steps; k++)
 			{
-				string name = "Atack" + a.type + "-" + k;
-				if (k < a.steps) go(c, name, "Atack" + a.type + "-" + (k + 1), true, ("AtackChain0" + k, AnimatorConditionMode.If, 0));
-				go(c, name, "Idle", true);
+				string name = "Atack" + a.Type + "-" + k;
+				if (k < a.Steps) transition(c, name, "Atack" + a.Type + "-" + (k + 1), true, when("AtackChain0" + k, AnimatorConditionMode.If));
+				transition(c, name, "Idle", true);
 			}
 		}
 		return c;
@@ -342,11 +346,37 @@ public static class BattleViews
 		return s;
 	}
 
-	private static void go(RuntimeAnimatorController c, string from, string to, bool atEnd, params (string parameter, AnimatorConditionMode mode, float threshold)[] conditions)
+	private static void transition(RuntimeAnimatorController c, string from, string to, bool atEnd, params AnimatorCondition[] conditions)
 	{
 		if (from == to) return;
 		AnimatorTransition t = new AnimatorTransition { from = from, to = to, atEnd = atEnd };
-		foreach (var k in conditions) t.conditions.Add(new AnimatorCondition { parameter = k.parameter, mode = k.mode, threshold = k.threshold });
+		t.conditions.AddRange(conditions);
 		c.transitions.Add(t);
+	}
+
+	private static AnimatorCondition when(string parameter, AnimatorConditionMode mode, float threshold = 0)
+	{
+		return new AnimatorCondition { parameter = parameter, mode = mode, threshold = threshold };
+	}
+
+	/// <summary>
+	/// 攻撃の種類: 段の数、1段の長さ、開始と終了のイベント名
+	/// </summary>
+	private class Atack
+	{
+		public int Type;
+		public int Steps;
+		public float Length;
+		public string Start;
+		public string End;
+
+		public Atack(int type, int steps, float length, string start, string end)
+		{
+			Type = type;
+			Steps = steps;
+			Length = length;
+			Start = start;
+			End = end;
+		}
 	}
 }

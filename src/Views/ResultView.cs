@@ -37,7 +37,8 @@ public static class ResultView
 	{
 		GameObject go = View.obj(name, mgr.transform);
 		View.label(go.transform, "Caption" + name, caption);
-		value = View.label(go.transform, valueName ?? "Label" + name);
+		if (valueName == null) valueName = "Label" + name;
+		value = View.label(go.transform, valueName);
 		return go;
 	}
 

@@ -42,7 +42,8 @@ public static class View
 	public static UITexture texture(Transform parent, string name, Texture image = null)
 	{
 		UITexture t = obj(name, parent).AddComponent<UITexture>();
-		t.mainTexture = image ?? blank(name);
+		if (image == null) image = blank(name);
+		t.mainTexture = image;
 		return t;
 	}
 
