@@ -37,21 +37,20 @@ public static class ResultView
 	{
 		GameObject go = View.obj(name, mgr.transform);
 		View.label(go.transform, "Caption" + name, caption);
-		value = View.label(go.transform, valueName ?? "Label" + name);
+		if (valueName == null) valueName = "Label" + name;
+		value = View.label(go.transform, valueName);
 		return go;
 	}
 
 	/// <summary>
 	/// おまけボーナス名（GameResult.OPTIONAL_BONUS_IDの順）
 	/// </summary>
-	public static OptionalBonusNameAsset bonusNames()
+	private static OptionalBonusNameAsset bonusNames()
 	{
 		string[] names = {
 			"No Damage", "No Guard", "100 Chain", "Quick Clear", "Long Haul",
 			"First Strike", "Special Finish", "Boss Special Finish", "Boss No Guard", "No Bonus",
 		};
-		OptionalBonusNameAsset asset = ScriptableObject.CreateInstance<OptionalBonusNameAsset>();
-		asset.Data = System.Array.ConvertAll(names, n => new OptionalBonusNameData { Name = n });
-		return asset;
+		return View.asset<OptionalBonusNameAsset, OptionalBonusNameData>(names.Length, (d, i) => d.Name = names[i]);
 	}
 }
