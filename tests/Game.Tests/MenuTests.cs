@@ -26,6 +26,7 @@ public class MenuTests : Play
 		Assert.Equal("On", label("LabelSound"));
 		tap("Sound");
 		Assert.True(mgr.audio.mute);
+		Assert.Equal(0.0f, find<UIPlaySound>().volume);
 		Assert.Equal(0, saved(Key.USE_SOUND));
 		tap("Vibration");
 		Assert.Equal(0, saved(Key.USE_VIBRATION));
@@ -39,6 +40,9 @@ public class MenuTests : Play
 		Assert.Equal("Off", label("LabelSound"));
 		Assert.Equal("Off", label("LabelVibration"));
 		Assert.True(mgr.audio.mute);
+		tap("Sound");
+		Assert.False(mgr.audio.mute);
+		Assert.Equal(1.0f, find<UIPlaySound>().volume);
 	}
 
 	[Fact]

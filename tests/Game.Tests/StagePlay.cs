@@ -23,8 +23,8 @@ public abstract class StagePlay : Play
 		tap("Player" + player);
 		Engine.Wait(2.0f);
 		StageSelectManager select = find<StageSelectManager>();
-		select.SendMessage(stage == 0 ? "selectStageEx" : "selectStage0" + stage);
-		select.SendMessage("selectSubStage0" + subStage);
+		select.gameObject.SendMessage(stage == 0 ? "selectStageEx" : "selectStage0" + stage);
+		select.gameObject.SendMessage("selectSubStage0" + subStage);
 		Engine.Wait(0.5f);
 		tap("Start");
 	}

@@ -32,22 +32,6 @@ public class TitleTests : Play
 	}
 
 	[Fact]
-	public void CheckSoundMutesAndUnmutes()
-	{
-		SceneManager mgr = startAtTitle();
-		UIPlaySound click = View.obj("Click").AddComponent<UIPlaySound>();
-		SaveDataManager save = SaveDataManager.getInstance();
-		save.setData(Key.USE_SOUND, 0);
-		mgr.checkSound();
-		Assert.True(mgr.audio.mute);
-		Assert.Equal(0.0f, click.volume);
-		save.setData(Key.USE_SOUND, 1);
-		mgr.checkSound();
-		Assert.False(mgr.audio.mute);
-		Assert.Equal(1.0f, click.volume);
-	}
-
-	[Fact]
 	public void CharacterSelectShowsEachPlayersGrade()
 	{
 		SaveDataManager save = SaveDataManager.getInstance();
