@@ -44,7 +44,7 @@ namespace UnityEngine
 				failure = "No network here: " + url;
 				return;
 			}
-			try { File.ReadAllBytes(url.Substring("file://".Length)); }
+			try { File.OpenRead(url.Substring("file://".Length)).Dispose(); }
 			catch (Exception e) { failure = e.Message; }
 		}
 	}
