@@ -1282,10 +1282,10 @@ public class GameManager : MonoBehaviour
 				// the size has jumped up past last frame's, which means a band was emptied and the
 				// next one began.
 				if(Mathf.Abs(TextureBossHP.width - TargetBossHPSize) < 2 || TargetBossHPSize > PrevBossHPSize){
-					// When the target rises (a band was emptied), the bar is first sent down to
-					// width 1 so it visibly drains, and only on a later pass is the target set to
-					// the new band's size.
-					if(TargetBossHPSize > PrevTargetBossHPSize){
+					// When the size rises above the target (a band was emptied), the bar is first
+					// sent down to width 1 so it visibly drains, and only on a later pass is the
+					// target set to the new band's size.
+					if(currentBossHPSize > TargetBossHPSize){
 						if(PrevTargetBossHPSize != 1){
 							TargetBossHPSize =  1;
 							PrevTargetBossHPSize = TargetBossHPSize;

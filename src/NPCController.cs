@@ -323,7 +323,9 @@ public class NPCController : MonoBehaviour {
           this.lookAtTarget(this.Target);
           nav.speed = BaseSpeed * 0.1f;
         }else if(!this.IsInWall) {
-          this.NMAgent.speed = this.BaseSpeed;
+          // An enemy that yields to a nearer friend keeps the zero speed set above.
+          if(AtackableTarget)
+            this.NMAgent.speed = this.BaseSpeed;
           // The distance is measured from the world origin. Once IsInWall is set, only Start or
           // this method's callers reset it, and from then on the enemy stops if the target is
           // farther than RunStopSize.
@@ -948,10 +950,9 @@ public class NPCController : MonoBehaviour {
     int i = 0;
     foreach(WeaponTrail tr in this.Trails)
     {
-      if(tr == null || i == trailNo)
+      if(i++ == trailNo || tr == null)
         continue;
       tr.ClearTrail();
-      i++;
     }
 
     this.IsCritical = false;
@@ -1061,7 +1062,7 @@ public class NPCController : MonoBehaviour {
         }
 
         if(SoundDamage2 != null) 
-          audio.PlayOneShot(SoundDamage);
+          audio.PlayOneShot(SoundDamage2);
       }
     }
   }

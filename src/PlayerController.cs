@@ -383,11 +383,11 @@ public class PlayerController : MonoBehaviour
                     {
                         touch1 = PositionTouchStartPoints[i];
                         touch2 = Input.GetTouch(i).position;
-                        // The pad offset is measured from the start point saved on the previous
-                        // frame and divided by VirtualPadSize. It is clamped to -1..1, so a drag
-                        // of VirtualPadSize pixels or more gives full input.
-                        hT = Mathf.Min(1, Mathf.Max(-1, (Input.GetTouch(i).position.x - PositionTouchStart.x) / GameMgr.VirtualPadSize));
-                        vT2 = Mathf.Min(1, Mathf.Max(-1, (Input.GetTouch(i).position.y - PositionTouchStart.y) / GameMgr.VirtualPadSize));
+                        // The pad offset is measured from this finger's start point and divided
+                        // by VirtualPadSize. It is clamped to -1..1, so a drag of VirtualPadSize
+                        // pixels or more gives full input.
+                        hT = Mathf.Min(1, Mathf.Max(-1, (Input.GetTouch(i).position.x - touch1.x) / GameMgr.VirtualPadSize));
+                        vT2 = Mathf.Min(1, Mathf.Max(-1, (Input.GetTouch(i).position.y - touch1.y) / GameMgr.VirtualPadSize));
                         vT = true;
                     }
                 }
@@ -431,9 +431,12 @@ public class PlayerController : MonoBehaviour
                 // 防ぐ
                 if (Input.GetButton("Button02") || IsButtonDefence)
                 {
+                    if (!PlayerAnimator.GetBool("Defence"))
+                    {
+                        GurdCount++;
+                    }
                     PlayerAnimator.SetBool("Defence", true);
                     PlayerAnimator.SetBool("Atack", false);
-                    GurdCount++;
                     cancelAtack();
                 }
             }
@@ -644,6 +647,8 @@ public class PlayerController : MonoBehaviour
                 PlayerAnimator.SetBool("AtackChain03", false);
                 if (Input.GetButton("Button01") || IsButtonAtack)
                 {
+                    PlayerAnimator.SetBool("AtackChain04", true);
+
                     if (AtackTarget != null && Vector3.Distance(gameObject.transform.position, AtackTarget.transform.position) < AtackZoneSize)
                     {
                         lookAtTarget(AtackTarget);
@@ -850,7 +855,8 @@ public class PlayerController : MonoBehaviour
             if (currentBaseState.IsName("Idle") || currentBaseState.IsName("Run"))
             {
                 // 移動中でカメラの制御が完了してたら
-                if (PlayerAnimator.GetFloat("Speed") > 0.1f && Camera.main.GetComponent<GameCameraController>().getDistanceBetweenTarget() < 0.1f)
+                // The damped directions lag behind Speed; until one passes 0.1 there is no way to face.
+                if (PlayerAnimator.GetFloat("Speed") > 0.1f && (Mathf.Abs(hT2) > 0.1f || Mathf.Abs(vT3) > 0.1f) && Camera.main.GetComponent<GameCameraController>().getDistanceBetweenTarget() < 0.1f)
                 {
                     Vector3 vT4 = Vector3.zero;
                     Vector3 vT5 = Vector3.zero;
@@ -1536,13 +1542,12 @@ public class PlayerController : MonoBehaviour
         int count = 0;
         foreach (WeaponTrail tr in Trails)
         {
-            if (tr == null || count == trailNo)
+            if (count++ == trailNo || tr == null)
             {
                 continue;
             }
 
             tr.ClearTrail();
-            ++count;
         }
 
         IsCritical = false;
@@ -1582,13 +1587,12 @@ public class PlayerController : MonoBehaviour
         int count = 0;
         foreach (WeaponTrail tr in Trails)
         {
-            if (tr == null || count == trailNo)
+            if (count++ == trailNo || tr == null)
             {
                 continue;
             }
 
             tr.ClearTrail();
-            ++count;
         }
 
         IsCritical = false;

@@ -817,33 +817,36 @@ public class SaveDataManager
 		// calls that already run one after another.
 		while( is_writting ) { Debug.Log( "wait" ); }
 		is_writting = true;
-		byte[] key_array = System.Text.Encoding.UTF8.GetBytes( key );
-		byte[] vec_array = System.Text.Encoding.UTF8.GetBytes( vec );
-		RijndaelManaged crypto = new RijndaelManaged();
-		MemoryStream memory_stream = new MemoryStream();
-		// The key and IV strings are UTF-8 encoded; their byte lengths must be a valid Rijndael
-		// key and block size, or CreateEncryptor throws.
-		CryptoStream cypto_stream = new CryptoStream( memory_stream, crypto.CreateEncryptor( key_array, vec_array ), CryptoStreamMode.Write );
-		// getHashDataAsString builds the full string here for the log and again on the next line.
-		Debug.Log( "save data: " + getHashDataAsString() ); 
-		byte[] data = System.Text.Encoding.UTF8.GetBytes( getHashDataAsString() );
-		cypto_stream.Write( data, 0, data.Length );
-		// FlushFinalBlock writes the padded last block; memory_stream.ToArray() below would be
-		// short without it and the file could not be decrypted.
-		cypto_stream.FlushFinalBlock();
-		// Hex doubles the size: each encrypted byte becomes two characters, e.g. 0x3F becomes
-		// "3F".
-		byte[] strByte = System.Text.Encoding.UTF8.GetBytes( byte2HexString(memory_stream.ToArray()) );
-		// FileMode.Create truncates an existing file, so a shorter save leaves no old bytes
-		// behind.
-		Stream filestream = File.Open( getDataPath() , FileMode.Create );
-		filestream.Write( strByte, 0, strByte.Length );
-		cypto_stream.Close();
-		memory_stream.Close();
-		filestream.Close();
-		// Clearing the flag is the last step; an exception before it leaves is_writting true, and
-		// every later Save or LoadForce then waits forever.
-		is_writting = false;
+		try {
+			byte[] key_array = System.Text.Encoding.UTF8.GetBytes( key );
+			byte[] vec_array = System.Text.Encoding.UTF8.GetBytes( vec );
+			RijndaelManaged crypto = new RijndaelManaged();
+			MemoryStream memory_stream = new MemoryStream();
+			// The key and IV strings are UTF-8 encoded; their byte lengths must be a valid Rijndael
+			// key and block size, or CreateEncryptor throws.
+			CryptoStream cypto_stream = new CryptoStream( memory_stream, crypto.CreateEncryptor( key_array, vec_array ), CryptoStreamMode.Write );
+			// getHashDataAsString builds the full string here for the log and again on the next line.
+			Debug.Log( "save data: " + getHashDataAsString() ); 
+			byte[] data = System.Text.Encoding.UTF8.GetBytes( getHashDataAsString() );
+			cypto_stream.Write( data, 0, data.Length );
+			// FlushFinalBlock writes the padded last block; memory_stream.ToArray() below would be
+			// short without it and the file could not be decrypted.
+			cypto_stream.FlushFinalBlock();
+			// Hex doubles the size: each encrypted byte becomes two characters, e.g. 0x3F becomes
+			// "3F".
+			byte[] strByte = System.Text.Encoding.UTF8.GetBytes( byte2HexString(memory_stream.ToArray()) );
+			// FileMode.Create truncates an existing file, so a shorter save leaves no old bytes
+			// behind.
+			Stream filestream = File.Open( getDataPath() , FileMode.Create );
+			filestream.Write( strByte, 0, strByte.Length );
+			cypto_stream.Close();
+			memory_stream.Close();
+			filestream.Close();
+		} finally {
+			// The flag is cleared even when a step above throws, so a later Save or LoadForce does
+			// not wait forever.
+			is_writting = false;
+		}
 	}
 	
 	/// <summary>
@@ -867,7 +870,13 @@ public class SaveDataManager
 		Stream filestream = File.Open( getDataPath() , FileMode.Open );
 		// The file holds hex text; hexString2Byte turns each two-character pair back into one byte
 		// before decryption.
-		byte[] strByte = hexString2Byte(System.Text.Encoding.UTF8.GetString( readByteData( filestream ) ));
+		byte[] strByte;
+		try {
+			strByte = hexString2Byte(System.Text.Encoding.UTF8.GetString( readByteData( filestream ) ));
+		} finally {
+			// Closed before anything that a damaged file makes throw, so no handle stays open.
+			filestream.Close();
+		}
 		byte[] key_array = System.Text.Encoding.UTF8.GetBytes( key );
 		byte[] vec_array = System.Text.Encoding.UTF8.GetBytes( vec );
 		RijndaelManaged crypto = new RijndaelManaged();
@@ -879,7 +888,6 @@ public class SaveDataManager
 		cypto_stream.FlushFinalBlock();
 		string read_string = System.Text.Encoding.UTF8.GetString( memory_stream.ToArray() );
 		setLoadedDataToHash( read_string );
-		filestream.Close();
 		cypto_stream.Close();
 		memory_stream.Close();
 		return true;

@@ -266,9 +266,8 @@ public class ShopManager : MonoBehaviour
                     PlayerController prevTankPlayer = WeaponPlayer01[CurrentUseWeaponIndex - 1].GetComponent<PlayerController>();
                     LabelShopWeaponHPPrev.text = prevTankPlayer.HP.ToString();
                     LabelShopWeaponMPPrev.text = prevTankPlayer.MP.ToString();
-                    // The cast applies before the multiply, so the fraction is dropped first. For
-                    // example, AtackPower 2.7 shows as 20.
-                    LabelShopWeaponPowerPrev.text = ((int)prevTankPlayer.AtackPower * 10).ToString();
+                    // Power shows ten times AtackPower, the fraction kept: 2.7 shows as 27.
+                    LabelShopWeaponPowerPrev.text = ((int)(prevTankPlayer.AtackPower * 10)).ToString();
 
                     PlayerController nextTankPlayer = WeaponPlayer01[ItemIndex].GetComponent<PlayerController>();
                     // The cost is always shown from the prefab, even for owned weapons. It is
@@ -276,7 +275,7 @@ public class ShopManager : MonoBehaviour
                     LabelCost.text = nextTankPlayer.Cost.ToString();
                     LabelShopWeaponHPNext.text = nextTankPlayer.HP.ToString();
                     LabelShopWeaponMPNext.text = nextTankPlayer.MP.ToString();
-                    LabelShopWeaponPowerNext.text = ((int)nextTankPlayer.AtackPower * 10).ToString();
+                    LabelShopWeaponPowerNext.text = ((int)(nextTankPlayer.AtackPower * 10)).ToString();
 
                     // Compare stat < - > color
                     if (prevTankPlayer.HP < nextTankPlayer.HP)
@@ -482,13 +481,13 @@ public class ShopManager : MonoBehaviour
                     PlayerController prevSoldierPlayer = WeaponPlayer02[CurrentUseWeaponIndex - 1].GetComponent<PlayerController>();
                     LabelShopWeaponHPPrev.text = prevSoldierPlayer.HP.ToString();
                     LabelShopWeaponMPPrev.text = prevSoldierPlayer.MP.ToString();
-                    LabelShopWeaponPowerPrev.text = ((int)prevSoldierPlayer.AtackPower * 10).ToString();
+                    LabelShopWeaponPowerPrev.text = ((int)(prevSoldierPlayer.AtackPower * 10)).ToString();
 
                     PlayerController nextSoldierPlayer = WeaponPlayer02[ItemIndex].GetComponent<PlayerController>();
                     LabelCost.text = nextSoldierPlayer.Cost.ToString();
                     LabelShopWeaponHPNext.text = nextSoldierPlayer.HP.ToString();
                     LabelShopWeaponMPNext.text = nextSoldierPlayer.MP.ToString();
-                    LabelShopWeaponPowerNext.text = ((int)nextSoldierPlayer.AtackPower * 10).ToString();
+                    LabelShopWeaponPowerNext.text = ((int)(nextSoldierPlayer.AtackPower * 10)).ToString();
 
                     // Compare stat < - > color
                     if (prevSoldierPlayer.HP < nextSoldierPlayer.HP)
@@ -680,13 +679,13 @@ public class ShopManager : MonoBehaviour
                     PlayerController preRobotPlayer = WeaponPlayer03[CurrentUseWeaponIndex - 1].GetComponent<PlayerController>();
                     LabelShopWeaponHPPrev.text = preRobotPlayer.HP.ToString();
                     LabelShopWeaponMPPrev.text = preRobotPlayer.MP.ToString();
-                    LabelShopWeaponPowerPrev.text = ((int)preRobotPlayer.AtackPower * 10).ToString();
+                    LabelShopWeaponPowerPrev.text = ((int)(preRobotPlayer.AtackPower * 10)).ToString();
 
                     PlayerController NextRobotPlayer = WeaponPlayer03[ItemIndex].GetComponent<PlayerController>();
                     LabelCost.text = NextRobotPlayer.Cost.ToString();
                     LabelShopWeaponHPNext.text = NextRobotPlayer.HP.ToString();
                     LabelShopWeaponMPNext.text = NextRobotPlayer.MP.ToString();
-                    LabelShopWeaponPowerNext.text = ((int)NextRobotPlayer.AtackPower * 10).ToString();
+                    LabelShopWeaponPowerNext.text = ((int)(NextRobotPlayer.AtackPower * 10)).ToString();
 
                     // Compare stat < - > color
                     if (preRobotPlayer.HP < NextRobotPlayer.HP)

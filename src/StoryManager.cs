@@ -168,7 +168,8 @@ public class StoryManager : MonoBehaviour
 		}
 		
 		// With no story for this scene or player, the story is skipped. A back-number replay goes
-		// to BACK_NUMBER and any other scene goes to MAIN_GAME.
+		// to BACK_NUMBER, a story before the battle to MAIN_GAME, and one after it to the scene
+		// that nextScene would choose.
 		if( TargetStory == null || State == STATE.DONE )
 		{
 			State	= STATE.DONE;
@@ -178,9 +179,13 @@ public class StoryManager : MonoBehaviour
 			{
 				SceneMgr.changeSceneForce( SceneManager.SCENE.BACK_NUMBER, false, true);
 			}
-			else
+			else if( IsBeforeBattle )
 			{
 				SceneMgr.changeSceneForce( SceneManager.SCENE.MAIN_GAME, false, true);
+			}
+			else
+			{
+				SceneMgr.changeSceneForce( SceneMgr.getStageId() == 5 && SceneMgr.getSubStageId() == 4 ? SceneManager.SCENE.CREDIT : SceneManager.SCENE.GAME_RESULT, false, true);
 			}
 		}
 	}

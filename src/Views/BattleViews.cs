@@ -36,7 +36,7 @@ public static class BattleViews
 		PlayerController pc = go.AddComponent<PlayerController>();
 		pc.HP = hp[player - 1] + weapon * 10;
 		pc.MP = 100 + weapon * 10;
-		pc.AtackPower = power[player - 1] + weapon * 2;
+		pc.AtackPower = power[player - 1] + weapon * 1.5f;
 		pc.AtackPowerSpecial = pc.AtackPower * 3;
 		pc.Cost = weapon * 1000;
 		pc.CouldDefence = new[] { true, false };
@@ -47,7 +47,7 @@ public static class BattleViews
 		pc.SoundAtack = View.clip("Swing");
 		pc.SoundDamage = View.clip("Hit");
 		go.transform.Find("Weapon").name = WeaponNames[weapon];
-		go.AddComponent<Animator>().runtimeAnimatorController = controller(run[player - 1], new Atack(1, 4, 0.5f, "atackStart", "atackEnd"), new Atack(2, 1, 1.2f, "atackStartSp", "atackEndSp"));
+		go.AddComponent<Animator>().runtimeAnimatorController = controller(run[player - 1], new Atack(1, 10, 0.5f, "atackStart", "atackEnd"), new Atack(2, 1, 1.2f, "atackStartSp", "atackEndSp"));
 		return go;
 	}
 

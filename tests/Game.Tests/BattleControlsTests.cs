@@ -166,4 +166,20 @@ public class BattleControlsTests : StagePlay
 		find<PlayerController>().applyDamage(5, false);
 		Assert.Contains("(the phone vibrates)", Engine.Shown);
 	}
+
+	[Fact]
+	public void AGentleStickKeepsTheFacingUntilItsDirectionShows()
+	{
+		Random.Seed(11);
+		startStage(1, 1, 2);
+		// The camera settles first; the player turns only then.
+		Engine.Wait(3.0f);
+		Transform player = find<PlayerController>().transform;
+		player.rotation = Quaternion.Euler(0, 90, 0);
+		Input.SetAxis("Horizontal", -0.5f);
+		Engine.Tick();
+		Assert.Equal(90.0f, player.eulerAngles.y, 1.0f);
+		Engine.Wait(0.5f);
+		Assert.NotEqual(90.0f, player.eulerAngles.y, 1.0f);
+	}
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using Key = SaveDataManager.SAVE_KEY;
@@ -80,5 +81,33 @@ public class BattleTests : StagePlay
 		Assert.True(npc == null);
 		Assert.Equal(1, find<GameManager>().getDestroyEnemyCount());
 		Assert.Equal("6", label("LabelCount"));
+	}
+
+	[Fact]
+	public void HoldingAttackChainsPastTheFourthStep()
+	{
+		Random.Seed(6);
+		startStage(1, 1, 2);
+		Animator animator = find<PlayerController>().GetComponent<Animator>();
+		Input.SetButton("Button01", true);
+		bool fifth = false;
+		for (int i = 0; i < 150 && !fifth; i++)
+		{
+			Engine.Tick();
+			fifth = animator.GetCurrentAnimatorStateInfo(0).IsName("Atack1-5");
+		}
+		Assert.True(fifth);
+	}
+
+	[Fact]
+	public void ASpecialsEndClearsEveryTrailButTheOneNamed()
+	{
+		startStage(1, 1, 2);
+		NPCController npc = enemyInFront();
+		WeaponTrail[] trails = { npc.Trails[0], npc.gameObject.AddComponent<WeaponTrail>(), npc.gameObject.AddComponent<WeaponTrail>() };
+		npc.Trails = trails;
+		foreach (WeaponTrail trail in trails) trail.StartTrail(0.4f, 0.4f);
+		npc.atackEndSp(1);
+		Assert.Equal(new[] { true, false, true }, trails.Select(t => t.time == 0.0f));
 	}
 }

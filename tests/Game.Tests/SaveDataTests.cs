@@ -76,4 +76,20 @@ public class SaveDataTests : Play
 		Assert.Equal(3, save.culcScoreAmount(3));
 		Assert.Equal(123, save.culcScoreAmount());
 	}
+
+	[Fact]
+	public void ASaveThatFailsDoesNotHoldUpTheNext()
+	{
+		SaveDataManager save = SaveDataManager.getInstance();
+		string file = Path.Combine(DataFolder, "save_test.txt");
+		Directory.CreateDirectory(file);
+		Assert.ThrowsAny<System.Exception>(() => save.Save());
+		Assert.False(save.IsWritting());
+		Directory.Delete(file);
+		save.setData(Key.COIN_2, 5);
+		save.Save();
+		SaveDataManager fresh = new SaveDataManager();
+		Assert.True(fresh.LoadForce());
+		Assert.Equal(5, fresh.getDataAsInt(Key.COIN_2));
+	}
 }

@@ -25,6 +25,8 @@ public class ShopTests : Play
 		Assert.Equal("Weapon A1", label("LabelWeaponName"));
 		tap("Next");
 		Assert.Equal("Weapon A2", label("LabelWeaponName"));
+		// The second weapon's power is 11.5, shown ten times over.
+		Assert.Equal("115", label("LabelPower"));
 		int cost = BattleViews.players(1)[1].GetComponent<PlayerController>().Cost;
 		tap("Buy");
 		tap("Equip");

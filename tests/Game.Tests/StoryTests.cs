@@ -82,4 +82,17 @@ public class StoryTests : StagePlay
 		Assert.Equal(2, Mgr.getBackNumberPlayerId());
 		Assert.Equal(SceneManager.PLAYER.PLAYER2, Mgr.getPlayer());
 	}
+
+	[Fact]
+	public void AnAfterBattleSceneWithoutAStoryGoesToTheResult()
+	{
+		// Sub-stage 1 has no story after the battle.
+		Mgr = startAtTitle();
+		Mgr.setPlayer(SceneManager.PLAYER.PLAYER1);
+		Mgr.setStage(1, 1);
+		Mgr.changeScene(SceneManager.SCENE.STORY_AFTER_BATTLE);
+		Engine.Wait(2.0f);
+		Assert.Equal(SceneManager.SCENE.GAME_RESULT, Mgr.getScene());
+		Assert.DoesNotContain("MainGame", Engine.LoadedScenes);
+	}
 }
