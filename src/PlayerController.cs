@@ -351,11 +351,11 @@ public class PlayerController : MonoBehaviour
             // 移動のスピードと回転の速度を決める
             float h = Input.GetAxisRaw("Horizontal");
             float v = Input.GetAxisRaw("Vertical");
-            bool vT = false;
-            float hT = h;
-            float vT2 = v;
-            Vector2 touch1 = Vector2.zero;
-            Vector2 touch2 = Vector2.zero;
+            bool isPadTouched = false;
+            float padH = h;
+            float padV = v;
+            Vector2 touchStart = Vector2.zero;
+            Vector2 touchCurrent = Vector2.zero;
             // Touch tracking is capped at the five start slots. A sixth finger or more is ignored.
             for (int i = 0; i < Input.touchCount && i < PositionTouchStartPoints.Length; ++i)
             {
@@ -376,19 +376,19 @@ public class PlayerController : MonoBehaviour
                 else if (Input.GetTouch(i).phase == TouchPhase.Stationary || Input.GetTouch(i).phase == TouchPhase.Moved || Input.GetTouch(i).phase == TouchPhase.Canceled)
                 {
                     // A touch that began on a GUI element is never used as the movement pad.
-                    bool t = GameMgr.checkIsTapGUI(PositionTouchStartPoints[i]);
+                    bool isTapGUI = GameMgr.checkIsTapGUI(PositionTouchStartPoints[i]);
 
                     // ユーザーグループが入力してすでに有効になっている入力がなければ有効にする
-                    if (!vT && !t)
+                    if (!isPadTouched && !isTapGUI)
                     {
-                        touch1 = PositionTouchStartPoints[i];
-                        touch2 = Input.GetTouch(i).position;
+                        touchStart = PositionTouchStartPoints[i];
+                        touchCurrent = Input.GetTouch(i).position;
                         // The pad offset is measured from this finger's start point and divided
                         // by VirtualPadSize. It is clamped to -1..1, so a drag of VirtualPadSize
                         // pixels or more gives full input.
-                        hT = Mathf.Min(1, Mathf.Max(-1, (Input.GetTouch(i).position.x - touch1.x) / GameMgr.VirtualPadSize));
-                        vT2 = Mathf.Min(1, Mathf.Max(-1, (Input.GetTouch(i).position.y - touch1.y) / GameMgr.VirtualPadSize));
-                        vT = true;
+                        padH = Mathf.Min(1, Mathf.Max(-1, (Input.GetTouch(i).position.x - touchStart.x) / GameMgr.VirtualPadSize));
+                        padV = Mathf.Min(1, Mathf.Max(-1, (Input.GetTouch(i).position.y - touchStart.y) / GameMgr.VirtualPadSize));
+                        isPadTouched = true;
                     }
                 }
 
@@ -407,12 +407,12 @@ public class PlayerController : MonoBehaviour
             }
 
             // 指がタップされている場合
-            if (vT)
+            if (isPadTouched)
             {
-                PositionTouchStart = touch1;
-                PositionTouch = touch2;
-                h = hT;
-                v = vT2;
+                PositionTouchStart = touchStart;
+                PositionTouch = touchCurrent;
+                h = padH;
+                v = padV;
             }
             else
             {
@@ -848,42 +848,42 @@ public class PlayerController : MonoBehaviour
             }
 
             // 移動方向によりラープで軸を調整
-            float hT2 = PlayerAnimator.GetFloat("HorizontalPower");
-            float vT3 = PlayerAnimator.GetFloat("VerticalPower");
+            float horizontalPower = PlayerAnimator.GetFloat("HorizontalPower");
+            float verticalPower = PlayerAnimator.GetFloat("VerticalPower");
 
             // 待機中と移動中のみ
             if (currentBaseState.IsName("Idle") || currentBaseState.IsName("Run"))
             {
                 // 移動中でカメラの制御が完了してたら
                 // The damped directions lag behind Speed; until one passes 0.1 there is no way to face.
-                if (PlayerAnimator.GetFloat("Speed") > 0.1f && (Mathf.Abs(hT2) > 0.1f || Mathf.Abs(vT3) > 0.1f) && Camera.main.GetComponent<GameCameraController>().getDistanceBetweenTarget() < 0.1f)
+                if (PlayerAnimator.GetFloat("Speed") > 0.1f && (Mathf.Abs(horizontalPower) > 0.1f || Mathf.Abs(verticalPower) > 0.1f) && Camera.main.GetComponent<GameCameraController>().getDistanceBetweenTarget() < 0.1f)
                 {
-                    Vector3 vT4 = Vector3.zero;
-                    Vector3 vT5 = Vector3.zero;
+                    Vector3 horizontalDirection = Vector3.zero;
+                    Vector3 verticalDirection = Vector3.zero;
 
-                    if (hT2 > 0.1f)
+                    if (horizontalPower > 0.1f)
                     {
-                        vT4 = Camera.main.transform.right;
+                        horizontalDirection = Camera.main.transform.right;
                     }
 
-                    else if (hT2 < -0.1f)
+                    else if (horizontalPower < -0.1f)
                     {
-                        vT4 = -Camera.main.transform.right;
+                        horizontalDirection = -Camera.main.transform.right;
                     }
 
-                    if (vT3 > 0.1f)
+                    if (verticalPower > 0.1f)
                     {
-                        vT5 = Camera.main.transform.forward;
+                        verticalDirection = Camera.main.transform.forward;
                     }
 
-                    else if (vT3 < -0.1f)
+                    else if (verticalPower < -0.1f)
                     {
-                        vT5 = -Camera.main.transform.forward;
+                        verticalDirection = -Camera.main.transform.forward;
                     }
 
                     // Diagonal input blends camera right and forward by the absolute axis values.
                     // With h = 1 and v = 1, the character faces 45 degrees between the two.
-                    Quaternion quaternion = Quaternion.LookRotation((Mathf.Abs(hT2) * vT4 + Mathf.Abs(vT3) * vT5).normalized);
+                    Quaternion quaternion = Quaternion.LookRotation((Mathf.Abs(horizontalPower) * horizontalDirection + Mathf.Abs(verticalPower) * verticalDirection).normalized);
 
                     // Only yaw is kept so the character stays upright whatever the camera pitch.
                     quaternion = new Quaternion(0f, quaternion.y, 0f, quaternion.w);
@@ -1062,26 +1062,26 @@ public class PlayerController : MonoBehaviour
 
         else
         {
-            GameObject[] targetsT = GameObject.FindGameObjectsWithTag("Player");
-            GameObject[] targetsT2 = GameObject.FindGameObjectsWithTag("Friend");
-            targets = new GameObject[targetsT.Length + targetsT2.Length];
-            targetsT.CopyTo(targets, 0);
-            targetsT2.CopyTo(targets, targetsT.Length);
+            GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+            GameObject[] friends = GameObject.FindGameObjectsWithTag("Friend");
+            targets = new GameObject[players.Length + friends.Length];
+            players.CopyTo(targets, 0);
+            friends.CopyTo(targets, players.Length);
         }
 
-        foreach (GameObject gameObjectT in targets)
+        foreach (GameObject target in targets)
         {
             // 到着してない場合、計算しない（登場中を避ける）
-            if (!gameObjectT.GetComponent<NPCController>().IsArrive())
+            if (!target.GetComponent<NPCController>().IsArrive())
             {
                 continue;
             }
 
             // プレイヤから見たターゲットまでの距離
-            float targetLength = Vector3.Distance(gameObject.transform.position, gameObjectT.transform.position);
+            float targetLength = Vector3.Distance(gameObject.transform.position, target.transform.position);
             if (targetLength < nearLength)
             {
-                nearTarget = gameObjectT;
+                nearTarget = target;
                 nearLength = targetLength;
             }
         }
