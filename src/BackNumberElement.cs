@@ -127,11 +127,11 @@ public class BackNumberElement : MonoBehaviour {
     {
         SceneManager.SCENE nextScene = SceneManager.SCENE.STORY_BACK_NUMBER_BEFORE_BATTLE;
 
-        int prevStoryId = 0;
+        int subStageId = 0;
 
         // Stories 4-6 keep their gallery number as the stage number. Only stories 1-3 are
         // reordered per character below.
-        int currentStoryId = StoryId;
+        int stageId = StoryId;
 
         // Each character plays its first three stories in its own stage order. For example, player
         // 2's gallery story 1 is stage 3. These tables must match the IS_CLEAR_STAGE keys that
@@ -144,15 +144,15 @@ public class BackNumberElement : MonoBehaviour {
                 switch (StoryId)
                 {
                     case 1:
-                        currentStoryId = 1;
+                        stageId = 1;
                         break;
 
                     case 2:
-                        currentStoryId = 3;
+                        stageId = 3;
                         break;
 
                     case 3:
-                        currentStoryId = 2;
+                        stageId = 2;
                         break;
                 }
                 break;
@@ -162,15 +162,15 @@ public class BackNumberElement : MonoBehaviour {
                 switch (StoryId)
                 {
                     case 1:
-                        currentStoryId = 3;
+                        stageId = 3;
                         break;
 
                     case 2:
-                        currentStoryId = 1;
+                        stageId = 1;
                         break;
 
                     case 3:
-                        currentStoryId = 2;
+                        stageId = 2;
                         break;
                 }
                 break;
@@ -180,15 +180,15 @@ public class BackNumberElement : MonoBehaviour {
                 switch (StoryId)
                 {
                     case 1:
-                        currentStoryId = 2;
+                        stageId = 2;
                         break;
 
                     case 2:
-                        currentStoryId = 3;
+                        stageId = 3;
                         break;
 
                     case 3:
-                        currentStoryId = 1;
+                        stageId = 1;
                         break;
                 }
                 break;
@@ -207,19 +207,19 @@ public class BackNumberElement : MonoBehaviour {
                 switch (SubStoryId)
                 {
                     case 1:
-                        prevStoryId = 1;
+                        subStageId = 1;
                         break;
 
                     case 2:
-                        prevStoryId = 3;
+                        subStageId = 3;
                         break;
 
                     case 3:
-                        prevStoryId = 4;
+                        subStageId = 4;
                         break;
 
                     case 4:
-                        prevStoryId = 4;
+                        subStageId = 4;
                         nextScene = SceneManager.SCENE.STORY_BACK_NUMBER_AFTER_BATTLE;
                         break;
                 }
@@ -229,11 +229,11 @@ public class BackNumberElement : MonoBehaviour {
                 switch (SubStoryId)
                 {
                     case 1:
-                        prevStoryId = 1;
+                        subStageId = 1;
                         break;
 
                     case 2:
-                        prevStoryId = 1;
+                        subStageId = 1;
                         nextScene = SceneManager.SCENE.STORY_BACK_NUMBER_AFTER_BATTLE;
                         break;
                 }
@@ -242,7 +242,7 @@ public class BackNumberElement : MonoBehaviour {
 
         // setStage is called before changeScene so that the loaded scene finds the stage already
         // chosen.
-        SceneMgr.setStage(currentStoryId, prevStoryId);
+        SceneMgr.setStage(stageId, subStageId);
 
         // Only the two values set above can reach this point. The before-battle scene is the
         // default unless an after-battle episode was chosen.

@@ -498,8 +498,8 @@ public class SceneManager : MonoBehaviour {
 				source.mute = true;
 			}
 
-			UIPlaySound[] sources2 = FindObjectsOfType(typeof(UIPlaySound)) as UIPlaySound[];
-			foreach(UIPlaySound source in sources2){
+			UIPlaySound[] playSounds = FindObjectsOfType(typeof(UIPlaySound)) as UIPlaySound[];
+			foreach(UIPlaySound source in playSounds){
 				source.volume = 0;
 			}
 		} else {
@@ -508,8 +508,8 @@ public class SceneManager : MonoBehaviour {
 				source.mute = false;
 			}
 			
-			UIPlaySound[] sources2 = FindObjectsOfType(typeof(UIPlaySound)) as UIPlaySound[];
-			foreach(UIPlaySound source in sources2){
+			UIPlaySound[] playSounds = FindObjectsOfType(typeof(UIPlaySound)) as UIPlaySound[];
+			foreach(UIPlaySound source in playSounds){
 				source.volume = 1;
 			}
 		}
