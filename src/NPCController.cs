@@ -201,10 +201,8 @@ public class NPCController : MonoBehaviour {
 	// Update is called once per frame
   void Update () {
     //ステートごとに関数を呼び出す
-    STATE useState = this.State;
-
     // In PAUSE and DEATH nothing runs, but CurrentTime still advances below.
-    switch(useState)
+    switch(this.State)
     {
       case(STATE.MAIN_GAME):
         this.mainGame();
@@ -254,7 +252,7 @@ public class NPCController : MonoBehaviour {
 
         // Only friends within 2 units count. If such a friend is closer to the target, this enemy
         // yields, which stops a crowd from stacking on the player.
-        bool isNearPlayer = false;
+        bool isNearFriend = false;
         if(this.FriendObjects != null) {
           foreach(GameObject friend in this.FriendObjects) {
             if(friend == null || friend == this.gameObject)
@@ -263,7 +261,7 @@ public class NPCController : MonoBehaviour {
             // A friend nearer the target makes this one stand still and turn to face the target
             // instead of pushing in.
             if(friendDistance < 2.0f) {
-              isNearPlayer = true;
+              isNearFriend = true;
               nextTarget = friend;
               float targetDistanceOfFriend = Vector3.Distance(friend.transform.position, this.Target.transform.position);
               if(distance > targetDistanceOfFriend) {
@@ -280,7 +278,7 @@ public class NPCController : MonoBehaviour {
         //NavMesheAgentがenableならばナビゲーターを機動
         if(nav.enabled) {
           //一緒にいる人たちと近過ぎたら避ける
-          if(isNearPlayer) {
+          if(isNearFriend) {
             if(!AtackableTarget) {
               nav.speed = 0.0f;
               this.lookAtTarget(this.Target);
@@ -701,8 +699,7 @@ public class NPCController : MonoBehaviour {
   public bool isTargetArrive() {
     // Only targets tagged Player or Enemy can count as alive. Any other tag returns false, which
     // blocks attacks.
-    bool hasAtackTarget = this.Target.tag.CompareTo("Player") == 0;
-    if(hasAtackTarget)
+    if(this.Target.tag.CompareTo("Player") == 0)
       return this.Target.GetComponent<PlayerController>().HP > 0.0f;
     else if(this.Target.tag.CompareTo("Enemy") == 0)
       return this.Target.GetComponent<NPCController>().HP > 0.0f;
