@@ -1643,13 +1643,13 @@ public class GameManager : MonoBehaviour
 		// anything else gives 4. Example: a tempo of 60 on a boss stage becomes 90, which is grade
 		// 2.
 		if (gameTempoTmp < 80.0f) {
-			grade = 1;
+			grade = (int)SaveDataManager.GRADE.NORMAL;
 		} else if (gameTempoTmp < 100.0f) {
-			grade = 2;
+			grade = (int)SaveDataManager.GRADE.BRONZE;
 		} else if (gameTempoTmp < 130.0f) {
-			grade = 3;
+			grade = (int)SaveDataManager.GRADE.SILVER;
 		} else {
-			grade = 4;
+			grade = (int)SaveDataManager.GRADE.GOLD;
 		}
 		return grade;
 	}

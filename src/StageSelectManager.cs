@@ -594,17 +594,17 @@ public class StageSelectManager : MonoBehaviour {
 		// Grade 4 shows gold, 3 silver and 2 bronze. Any other value, including 0 for an unplayed
 		// sub-stage, hides the badge.
 		switch(grade){
-		case 4:
+		case (int)SaveDataManager.GRADE.GOLD:
 			TextureBadge.gameObject.SetActive(true);
 			TextureBadge.mainTexture = TextureGradeGold;
 			LabelBadge.text = TitleBadgeGold;
 			break;
-		case 3:
+		case (int)SaveDataManager.GRADE.SILVER:
 			TextureBadge.gameObject.SetActive(true);
 			TextureBadge.mainTexture = TextureGradeSilver;
 			LabelBadge.text = TitleBadgeSilver;
 			break;
-		case 2:
+		case (int)SaveDataManager.GRADE.BRONZE:
 			TextureBadge.gameObject.SetActive(true);
 			TextureBadge.mainTexture = TextureGradeBronze;
 			LabelBadge.text = TitleBadgeBronze;
