@@ -40,7 +40,7 @@ public class GameCameraController : MonoBehaviour
         // becomes (-2, 3, 4).
         LookPositionTarget = LookPositionBase - 2.0f*Vector3.right*LookPositionBase.x - 2.0f * Vector3.forward * LookPositionBase.z;
         
-        Player = (GameObject)GameObject.FindGameObjectWithTag("Player");
+        Player = GameObject.FindGameObjectWithTag("Player");
         if (Player != null)
         {
             // Snaps to the base offset first, then sets the target so the camera swings smoothly
@@ -68,7 +68,7 @@ public class GameCameraController : MonoBehaviour
         {
             // The player may spawn after the camera, so the lookup is retried each frame until it
             // is found.
-            Player = (GameObject)GameObject.FindGameObjectWithTag("Player");
+            Player = GameObject.FindGameObjectWithTag("Player");
             if (Player == null)
             {
                 return;

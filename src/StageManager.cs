@@ -93,7 +93,7 @@ public class StageManager : MonoBehaviour {
 	
 		ArrivalPoints = GameObject.FindGameObjectsWithTag("ArrivalPoint");
 
-		    GameObject LightObj2= Instantiate(LightObj) as GameObject;
+		Instantiate(LightObj);
 
 		if( UseFog ){
 			//フォグのスタート
@@ -241,8 +241,7 @@ public class StageManager : MonoBehaviour {
 
 		//メインゲームオブジェクトが作られていなかったら作る
 		if( GameMgr == null ){
-		    GameObject MainGame = GameObject.FindGameObjectWithTag("GameController");
-		    GameMgr = MainGame.GetComponent<GameManager>();
+		    GameMgr = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameManager>();
 
 			// The first wave runs once, when GameMgr is first found after MainGame loads; it is
 			// capped by the enemies still needed (minus one if a boss exists) and by a random size
@@ -311,7 +310,7 @@ public class StageManager : MonoBehaviour {
 				}else{
 					// With an int range, Random.Range excludes the upper bound, so every valid
 					// index can be picked.
-					idx = (int)Random.Range( 0, EnemyPrefab.Length );
+					idx = Random.Range( 0, EnemyPrefab.Length );
 				}
 
 				//九州を出現させる
