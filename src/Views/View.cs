@@ -79,8 +79,7 @@ public static class View
 	{
 		GameObject go = obj(name, parent);
 		go.transform.localPosition = localPosition;
-		Camera camera = go.AddComponent<Camera>();
-		return camera;
+		return go.AddComponent<Camera>();
 	}
 
 	/// <summary>

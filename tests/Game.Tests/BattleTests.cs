@@ -29,7 +29,7 @@ public class BattleTests : StagePlay
 		Assert.Equal(1, save.getDataAsInt(Key.IS_CLEAR_STAGE_3_1_2));
 		Assert.True(GameResult.Score > 0);
 		Assert.Equal(GameResult.Score, save.getDataAsInt(Key.BEST_SCORE_STAGE_3_1_2));
-		Assert.InRange(save.getDataAsInt(Key.GRADE_STAGE_3_1_2), 1, 4);
+		Assert.InRange(save.getDataAsInt(Key.GRADE_STAGE_3_1_2), (int)SaveDataManager.GRADE.NORMAL, (int)SaveDataManager.GRADE.GOLD);
 		Assert.Equal(7, save.getDataAsInt(Key.DESTROY_AMOUNT));
 		Assert.Equal(GameResult.Coin, save.getDataAsInt(Key.COIN_AMOUNT));
 		Assert.Equal(GameResult.Coin, save.getDataAsInt(Key.COIN_3));

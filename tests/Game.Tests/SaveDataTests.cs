@@ -55,10 +55,10 @@ public class SaveDataTests : Play
 	{
 		SaveDataManager save = SaveDataManager.getInstance();
 		// One stage group all gold (16/4/4/7 of 70) and two of four weapons (15 of 30).
-		save.setData(Key.GRADE_STAGE_2_1_1, 4);
-		save.setData(Key.GRADE_STAGE_2_1_2, 4);
-		save.setData(Key.GRADE_STAGE_2_1_3, 4);
-		save.setData(Key.GRADE_STAGE_2_1_4, 4);
+		save.setData(Key.GRADE_STAGE_2_1_1, (int)SaveDataManager.GRADE.GOLD);
+		save.setData(Key.GRADE_STAGE_2_1_2, (int)SaveDataManager.GRADE.GOLD);
+		save.setData(Key.GRADE_STAGE_2_1_3, (int)SaveDataManager.GRADE.GOLD);
+		save.setData(Key.GRADE_STAGE_2_1_4, (int)SaveDataManager.GRADE.GOLD);
 		save.setData(Key.HAVE_WEAPON_2_02, 1);
 		save.setData(Key.HAVE_WEAPON_2_05, 1);
 		Assert.Equal(25.0f, save.getTotalGrade(2));

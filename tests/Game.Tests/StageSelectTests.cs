@@ -68,7 +68,7 @@ public class StageSelectTests : Play
 		save.setData(Key.IS_CLEAR_STAGE_1_1_1, 1);
 		save.setData(Key.IS_CLEAR_STAGE_1_1_2, 1);
 		save.setData(Key.BEST_SCORE_STAGE_1_1_1, 1200);
-		save.setData(Key.GRADE_STAGE_1_1_1, 4);
+		save.setData(Key.GRADE_STAGE_1_1_1, (int)SaveDataManager.GRADE.GOLD);
 		save.setData(Key.BEST_SCORE_STAGE_1_1_3, 300);
 		save.Save();
 		StageSelectManager mgr = toStageSelect("Player1");
